@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using Brarovo.Front.Api.SoltaRel.Resources;
+
+namespace Brarovo.Front.Api.SoltaRel
+{
+    internal class PluginMenu
+    {
+    public int Id { get; }
+    public string Name { get; }
+
+    public PluginMenu(int id, string name)
+    {
+        Id = id;
+        Name = name;
+    }
+
+    /// <summary>
+    /// Plugin menu.
+    /// </summary>
+    public static List<PluginMenu> PluginScreenMenu()
+    {
+        // The ids from 10001 to 10004 tell the screen menu entries apart, so keep them unique and
+        // apart from the 20001 to 20003 voucher menu ids.
+        return new List<PluginMenu>
+        {
+            // Screen
+            new PluginMenu(10001, Language.GetBalance),
+            new PluginMenu(10002, Language.Reconciliation),
+            new PluginMenu(10003, Language.ResetOperationNumber),
+            new PluginMenu(10004, Language.PrintLastTicket),
+        };
+    }
+
+    /// <summary>
+    /// A new list is built on every read, so changes made by callers are not kept.
+    /// </summary>
+    public static List<PluginMenu> VoucherMenuList => new List<PluginMenu>
+    {
+        new PluginMenu(20001,Language.PluginMenu_AddVoucher),
+        new PluginMenu(20002,Language.PluginMenu_DeleteVoucher),
+        new PluginMenu(20003,Language.PluginMenu_Continue),
+    };
+}
+}
