@@ -1,0 +1,9 @@
+using Xunit;
+
+namespace Brarovo.Front.Api.SoltaRel.Tests;
+
+public class WrapperTests
+{
+    [Fact]
+    public void Placeholder() => Assert.True(true);
+}
