@@ -95,7 +95,7 @@ internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
         if (payResult != null)
         {
             PluginContext.Log.Debug(payResult);
-            if (payResult.TransactionResult != TransactionResult.Success)
+            if (payResult.TransactionResult != EnumTransactionResult.OK)
             {
                 PluginContext.Log.Info($"{PaymentSystemName}.Pay :: OnPaymentAdded.");
                 throw new PaymentActionFailedException(Language.AnswerCode.Format(payResult.ResultCode));

@@ -3,6 +3,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Brarovo.Front.Api.SoltaRel.Helpers;
 using Brarovo.Front.Api.SoltaRel.Resources;
+using Brarovo.Front.Api.SoltaRel.Wrapper;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Payments;
 using Brarovo.Front.Api.Exceptions;
@@ -47,7 +48,7 @@ namespace Brarovo.Front.Api.SoltaRel
             printer.Print(returnPaymentResult.ReceiptSlip);
             // A declined refund does not throw; the cashier only gets a popup, so the refund in
             // the POS goes ahead.
-            if (returnPaymentResult.TransactionResult != TransactionResult.Success)
+            if (returnPaymentResult.TransactionResult != EnumTransactionResult.OK)
             {
                 PluginContext.Log.Info($"{PaymentSystemName}.ReturnPayment :: Failed.");
                 viewManager.ShowOkPopup(PaymentSystemName, Language.PropablyItsNotLastTransaction.Format(sum));
@@ -76,7 +77,7 @@ namespace Brarovo.Front.Api.SoltaRel
             printer.Print(payResult.ReceiptSlip);
             // A declined payment throws after the slip has been printed, so the POS rejects the
             // payment.
-            if (payResult.TransactionResult != TransactionResult.Success)
+            if (payResult.TransactionResult != EnumTransactionResult.OK)
             {
                 PluginContext.Log.Info($"{PaymentSystemName}.Pay :: Failed.");
                 throw new PaymentActionFailedException(Language.AnswerCode.Format(payResult.TransactionResult));

@@ -85,6 +85,8 @@ namespace Brarovo.Front.Api.SoltaRel {
             return result;
         }
 
+        public static string Format(this string format, params object[] args) => string.Format(format, args);
+
         public static int? ToInt(this string str) {
             int? result = null;
             if (int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out var val))

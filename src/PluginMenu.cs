@@ -5,6 +5,20 @@ namespace Brarovo.Front.Api.SoltaRel
 {
     internal class PluginMenu
     {
+    /// <summary>
+    /// The ids of the entries of both menus, under the names the handlers switch on.
+    /// </summary>
+    public enum MenuCard
+    {
+        Balance = 10001,
+        DailyClosing = 10002,
+        ResetCounter = 10003,
+        ReprintDiscount = 10004,
+        VoucherAdd = 20001,
+        VoucherReturn = 20002,
+        VoucherSkip = 20003,
+    }
+
     public int Id { get; }
     public string Name { get; }
 
