@@ -1,23 +1,36 @@
-// Stands in for the host's organization data: restaurant, its currency and the terminal settings.
+// Stands in for the host's organization data: restaurant, its currency, the terminal settings, points
+// of sale and printers.
 using System.Globalization;
 
-namespace Brarovo.Front.Api.Data.Organization;
-
-public interface IRestaurant
+namespace Brarovo.Front.Api.Data.Organization
 {
-    string Name { get; }
-    string CompanyName { get; }
-    string Address { get; }
-    ICurrencySettings Currency { get; }
+    public interface IRestaurant
+    {
+        string Name { get; }
+        string CompanyName { get; }
+        string Address { get; }
+        ICurrencySettings Currency { get; }
+    }
+
+    public interface ICurrencySettings
+    {
+        NumberFormatInfo FormatInfo { get; }
+    }
+
+    public interface IHostTerminalSettings
+    {
+        CultureInfo Culture { get; }
+        CultureInfo UICulture { get; }
+    }
+
+    public interface IPointOfSale
+    {
+    }
 }
 
-public interface ICurrencySettings
+namespace Brarovo.Front.Api.Data.Organization.Sections
 {
-    NumberFormatInfo FormatInfo { get; }
-}
-
-public interface IHostTerminalSettings
-{
-    CultureInfo Culture { get; }
-    CultureInfo UICulture { get; }
+    public interface IPrinterQueueRef
+    {
+    }
 }
