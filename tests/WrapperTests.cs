@@ -1,9 +1,90 @@
+using System;
+using System.IO;
+using System.Linq;
+using Brarovo.Front.Api.Data.Cheques;
+using Brarovo.Front.Api.SoltaRel.Properties;
+using Brarovo.Front.Api.SoltaRel.Wrapper;
+using Brarovo.Front.Api.StandIn;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Brarovo.Front.Api.SoltaRel.Tests;
 
 public class WrapperTests
 {
+    private readonly Host host = new Host(Path.Combine(Path.GetTempPath(), "wrapper-tests"));
+    private readonly ArgWrapper wrapper = new ArgWrapper();
+
+    private static string[] Lines(ReceiptSlip slip) => slip.Doc.Descendants("f0").Select(e => e.Value).ToArray();
+
     [Fact]
-    public void Placeholder() => Assert.True(true);
+    public void Pay_charges_the_sum_in_cents()
+    {
+        var paid = wrapper.Pay(12.345m);
+        Assert.Equal((1234, EnumTransactionResult.OK, "************0001"), (paid.Amount, paid.TransactionResult, paid.PAN));
+        Assert.Contains("IMPORTO 12.34", Lines(paid.ReceiptSlip));
+
+        var declined = wrapper.Pay(0m);
+        Assert.Equal((0, EnumTransactionResult.KO, null), (declined.Amount, declined.TransactionResult, declined.PAN));
+        Assert.Contains("TRANSAZIONE NEGATA", Lines(declined.ReceiptSlip));
+    }
+
+    [Fact]
+    public void ReturnPayment_refunds_the_sum_in_cents()
+    {
+        var refunded = wrapper.ReturnPayment(2.5m);
+        Assert.Equal((250, EnumTransactionResult.OK, "************0001"), (refunded.Amount, refunded.TransactionResult, refunded.PAN));
+        Assert.Contains("IMPORTO 2.50", Lines(refunded.ReceiptSlip));
+
+        var declined = wrapper.ReturnPayment(0m);
+        Assert.Equal((0, EnumTransactionResult.KO, null), (declined.Amount, declined.TransactionResult, declined.PAN));
+    }
+
+    [Fact]
+    public void GetBalance_and_Reconciliation_give_one_result_per_block()
+    {
+        wrapper.Pay(12.34m);
+        wrapper.Pay(5m);
+        wrapper.ReturnPayment(2m);
+
+        foreach (var (totals, operation) in new[] { (wrapper.GetBalance(), "TOTALI"), (wrapper.Reconciliation(), "CHIUSURA") })
+        {
+            Assert.Equal(1, totals.ReturnValue);
+            Assert.Equal(new[] { (1734, $"{operation} PAGAMENTI"), (200, $"{operation} STORNI") },
+                totals.BalanceResultList.Select(b => (b.Amount, b.Description)));
+            Assert.Equal(new[] { $"{operation} PAGAMENTI", "TERMINALE 00000001", "NUMERO 2", "IMPORTO 17.34" },
+                Lines(totals.BalanceResultList[0].ReceiptSlip));
+            Assert.Equal(new[] { $"{operation} STORNI", "TERMINALE 00000001", "NUMERO 1", "IMPORTO 2.00" },
+                Lines(totals.BalanceResultList[1].ReceiptSlip));
+        }
+        Assert.All(wrapper.GetBalance().BalanceResultList, b => Assert.Equal(0, b.Amount));
+    }
+
+    [Fact]
+    public void PaymentBPE_and_StornoBPE_read_vouchers_issuer_PAN_and_transaction()
+    {
+        var id = Guid.NewGuid();
+        var paid = wrapper.PaymentBPE(17m, id);
+        Assert.Equal((EnumTransactionResult.OK, 3, 24m, EnumIssuerCode.CIR, "************0001", $"talrodex|{id}"),
+            (paid.TransactionResult, paid.Count, paid.Value, paid.IssuerDescription, paid.PAN, paid.TransactionId));
+        Assert.Contains("BUONI 3 X 8.00", Lines(paid.ReceiptSlip));
+
+        var voided = wrapper.StornoBPE(paid.Value, paid.TransactionId);
+        Assert.Equal((EnumTransactionResult.OK, 3, 24m, paid.TransactionId),
+            (voided.TransactionResult, voided.Count, voided.Value, voided.TransactionId));
+
+        var declined = wrapper.PaymentBPE(0m, id);
+        Assert.Equal((EnumTransactionResult.KO, 0, 0m), (declined.TransactionResult, declined.Count, declined.Value));
+    }
+
+    [Fact]
+    public void The_BPE_menu_calls_reach_the_pinpad()
+    {
+        wrapper.PaymentBPE(8m, Guid.NewGuid());
+        wrapper.BalanceBPE();
+        wrapper.TotaliBPE();
+        wrapper.RistampaScontrinoBPE();
+        wrapper.ChiusuraBPE();
+    }
 }
