@@ -15,7 +15,7 @@ public sealed class ColumnAttribute : Attribute
     public string DbType { get; set; }
     public bool IsPrimaryKey { get; set; }
     public bool IsDbGenerated { get; set; }
-    public bool CanBeNull { get; set; } = true;
+    public bool CanBeNull { get; set; }
     public AutoSync AutoSync { get; set; }
 }
 
