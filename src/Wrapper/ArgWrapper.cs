@@ -373,10 +373,9 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
                 if (string.IsNullOrEmpty(line) && ind==1)
                 {
                     ind = 0;
-                    // The same list instance is reused for every block and never cleared, so later
-                    // BalanceResult objects start from lines of earlier blocks, less their removed
-                    // first lines.
+                    // Each block starts a new list, so every BalanceResult gets only its own lines.
                     BalanceResultList.Add(new BalanceResult(list));
+                    list = new List<string>();
                 }
                 else
                 {
