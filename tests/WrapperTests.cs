@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Brarovo.Front.Api.Data.Cheques;
 using Brarovo.Front.Api.SoltaRel.Properties;
+using Brarovo.Front.Api.SoltaRel.Sql;
 using Brarovo.Front.Api.SoltaRel.Wrapper;
 using Brarovo.Front.Api.StandIn;
 using Xunit;
@@ -13,8 +14,28 @@ namespace Brarovo.Front.Api.SoltaRel.Tests;
 
 public class WrapperTests
 {
-    private readonly Host host = new Host(Path.Combine(Path.GetTempPath(), "wrapper-tests"));
+    private static readonly string Folder = Path.Combine(Path.GetTempPath(), "wrapper-tests-" + Guid.NewGuid());
+    private readonly Host host = new Host(Folder);
     private readonly ArgWrapper wrapper = new ArgWrapper();
+
+    // The voucher counter is process-wide: made here when no other test made it before.
+    private static BradelixCounter Counter
+    {
+        get
+        {
+            if (PluginHelpers.BradelixCounter == null)
+                BradelixCounter.CreateDB();
+            return PluginHelpers.BradelixCounter;
+        }
+    }
+
+    private static void WithSetting(string name, object value, Action action)
+    {
+        var previous = Settings.Default[name];
+        Settings.Default[name] = value;
+        try { action(); }
+        finally { Settings.Default[name] = previous; }
+    }
 
     private static string[] Lines(ReceiptSlip slip) => slip.Doc.Descendants("f0").Select(e => e.Value).ToArray();
 
@@ -86,5 +107,54 @@ public class WrapperTests
         wrapper.TotaliBPE();
         wrapper.RistampaScontrinoBPE();
         wrapper.ChiusuraBPE();
+    }
+
+    [Fact]
+    public void PayVoucher_and_RefundVoucher_ask_the_pinpad_and_advance_the_counter_on_OK() => WithSetting("DebugBradelix", "0", () =>
+    {
+        var last = Counter.GetLast();
+        var device = $"00{Settings.Default.ShopCode}{last:00000}";
+        var paid = wrapper.PayVoucher("2020001230750", 42);
+        Assert.Contains(host.Log.Lines, l => l.Text.Contains(
+            $"COUP_CODE=2020001230750-PROG={last}-CASSA={Settings.Default.RUPP}-COD_DEV={device}-COD_SCON=42-"));
+        Assert.Equal((EnumTransactionResult.OK, 7.5m, "2020001230750", "202", device),
+            (paid.TransactionResult, paid.Value, paid.CodeLine, paid.RFU1, paid.TransactionId));
+        Assert.NotEmpty(paid.IssuerDesc);
+        Assert.Equal(last + 1, Counter.GetLast());
+
+        var refunded = wrapper.RefundVoucher(paid.CodeLine, paid.TransactionId, 42);
+        Assert.Contains(host.Log.Lines, l => l.Text.Contains(
+            $"COUP_CODE=2020001230750-PROG={last + 1}-CASSA={Settings.Default.RUPP}-COD_DEV={Settings.Default.ShopCode:00000}{Settings.Default.CashCounter:00000}-COD_SCON=42-TRAN_ID={device}-"));
+        Assert.Equal((EnumTransactionResult.OK, 7.5m, device), (refunded.TransactionResult, refunded.Value, refunded.TransactionId));
+        Assert.Equal(last + 2, Counter.GetLast());
+
+        // A voucher worth nothing is refused and leaves the counter where it was.
+        Assert.Equal(EnumTransactionResult.KO, wrapper.PayVoucher("2020001230000", 42).TransactionResult);
+        Assert.Equal(EnumTransactionResult.KO, wrapper.RefundVoucher("2020001230000", device, 42).TransactionResult);
+        Assert.Equal(last + 2, Counter.GetLast());
+    });
+
+    [Fact]
+    public void With_DebugBradelix_1978_vouchers_are_not_sent_to_the_pinpad() => WithSetting("DebugBradelix", "1978", () =>
+    {
+        var last = Counter.GetLast();
+        // The pinpad would refuse a voucher worth nothing; the canned replies accept it.
+        var paid = wrapper.PayVoucher("2020001230000", 42);
+        Assert.Equal(EnumTransactionResult.OK, paid.TransactionResult);
+        Assert.InRange(paid.Value.Value, 2.5m, 10m);
+        Assert.Equal(EnumTransactionResult.OK, wrapper.RefundVoucher("2020001230000", paid.TransactionId, 42).TransactionResult);
+        Assert.Equal(last + 2, Counter.GetLast());
+    });
+
+    [Fact]
+    public void ResetCounterVoucher_resets_the_counter_on_OK()
+    {
+        Counter.Increase();
+        var last = Counter.GetLast();
+        WithSetting("RUPP", "", () => Assert.Equal(EnumTransactionResult.KO, wrapper.ResetCounterVoucher().TransactionResult));
+        Assert.Equal(last, Counter.GetLast());
+
+        Assert.Equal(EnumTransactionResult.OK, wrapper.ResetCounterVoucher().TransactionResult);
+        Assert.Equal(1, Counter.GetLast());
     }
 }
