@@ -123,12 +123,12 @@ public class DataContext
         foreach (var a in m.Associations)
         {
             var other = Meta.Of(a.Other);
-            IEnumerable Load() => this.Load(other, other.Column(a.OtherKey), m.Column(a.ThisKey).Field.GetValue(entity));
+            IEnumerable OtherEnd() => Load(other, other.Column(a.OtherKey), m.Column(a.ThisKey).Field.GetValue(entity));
             if (a.Field.GetValue(entity) is IEntitySet set)
-                set.Defer(Load);
+                set.Defer(OtherEnd);
             else if (references)
                 a.Field.SetValue(entity, Activator.CreateInstance(a.Field.FieldType, BindingFlags.Instance | BindingFlags.NonPublic, null,
-                    new object[] { (Func<object>)(() => Load().Cast<object>().FirstOrDefault()) }, null));
+                    new object[] { (Func<object>)(() => OtherEnd().Cast<object>().FirstOrDefault()) }, null));
         }
     }
 
