@@ -1,37 +1,26 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Brarovo.Front.Api.SoltaRel.Properties;
 using Brarovo.Front.Api.SoltaRel.Sql;
 using Brarovo.Front.Api.SoltaRel.Wrapper;
-using Brarovo.Front.Api.StandIn;
 using Xunit;
 
 namespace Brarovo.Front.Api.SoltaRel.Tests;
 
 public class StorageTests
 {
-    // The storage contexts are process-wide singletons (the first connection string wins): they are
-    // made once here, on files in one temporary folder, whichever test class made them before.
-    private static readonly string Folder = Path.Combine(Path.GetTempPath(), "storage-tests-" + Guid.NewGuid());
-    private static readonly int CounterAtStart = CreateDatabases();
-
-    private readonly Host host = new Host(Folder);
+    // The storage contexts are process-wide: every test class works on TestHost's data folder.
+    public StorageTests()
+    {
+        TestHost.New();
+        BradelixCounter.CreateDB();
+        OrdersStorage.CreateDB();
+    }
 
     private static OrdersStorage Store => PluginHelpers.OrdersStorage;
 
-    private static int CreateDatabases()
-    {
-        new Host(Folder);
-        foreach (var type in new[] { typeof(BradelixCounter), typeof(OrdersStorage) })
-            type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        BradelixCounter.CreateDB();
-        OrdersStorage.CreateDB();
-        return PluginHelpers.BradelixCounter.GetLast();
-    }
-
-    private static string Connection(string name) => $@"Data Source = ""{Path.Combine(Folder, $"{name}_{PluginHelpers.VersionDB}.sdf")}""";
+    private static string Connection(string name) => $@"Data Source = ""{Path.Combine(TestHost.DataFolder, $"{name}_{PluginHelpers.VersionDB}.sdf")}""";
 
     private static string Code() => Guid.NewGuid().ToString("N");
 
@@ -55,11 +44,11 @@ public class StorageTests
     public void Counter_starts_at_1_advances_and_resets_to_1()
     {
         var counter = PluginHelpers.BradelixCounter;
-        Assert.Equal(1, CounterAtStart);
+        var second = new BradelixCounter(Connection("counter"));
+        Assert.Equal(1, second.Counter.OrderBy(c => c.Id).First().CounterId);
         var last = counter.GetLast();
         counter.Increase();
         Assert.Equal(last + 1, counter.GetLast());
-        var second = new BradelixCounter(Connection("counter"));
         Assert.Equal(last + 1, second.Counter.OrderByDescending(c => c.Id).First().CounterId);
 
         counter.ResetCounter();
