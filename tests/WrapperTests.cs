@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Brarovo.Front.Api.Data.Cheques;
 using Brarovo.Front.Api.SoltaRel.Properties;
@@ -14,20 +13,13 @@ namespace Brarovo.Front.Api.SoltaRel.Tests;
 
 public class WrapperTests
 {
-    private static readonly string Folder = Path.Combine(Path.GetTempPath(), "wrapper-tests-" + Guid.NewGuid());
-    private readonly Host host = new Host(Folder);
+    // The storage contexts are process-wide: every test class works on TestHost's data folder.
+    private readonly Host host = TestHost.New();
     private readonly ArgWrapper wrapper = new ArgWrapper();
 
-    // The voucher counter is process-wide: made here when no other test made it before.
-    private static BradelixCounter Counter
-    {
-        get
-        {
-            if (PluginHelpers.BradelixCounter == null)
-                BradelixCounter.CreateDB();
-            return PluginHelpers.BradelixCounter;
-        }
-    }
+    private static BradelixCounter Counter => PluginHelpers.BradelixCounter;
+
+    public WrapperTests() => BradelixCounter.CreateDB();
 
     private static void WithSetting(string name, object value, Action action)
     {
