@@ -373,6 +373,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
                 if (string.IsNullOrEmpty(line) && ind==1)
                 {
                     ind = 0;
+                    // Each block starts a new list, so every BalanceResult gets only its own lines.
                     BalanceResultList.Add(new BalanceResult(list));
                     list = new List<string>();
                 }
