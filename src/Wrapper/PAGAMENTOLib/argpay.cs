@@ -8,6 +8,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper.PAGAMENTOLib
 	/// </summary>
 	[Guid("2174D3EC-E583-45AD-A437-CFCB7A6EC028")]
 	[CoClass(typeof(argpayClass))]
+	[ComImport]
 	public interface argpay : Iargpay, events_Event
 	{
 	}
