@@ -90,9 +90,7 @@ internal sealed class BradelixBuoniPastoProcessor : IBasePaymentProcessor
                 vouchersCode = vouchersCode + voucher.CodeLine + " ";
             }
 
-            // The context gets the stored voucher list itself, not the VoucherContext list built
-            // above, which is never used.
-            var context1 = JsonConvert.SerializeObject(vouchers);
+            var context1 = JsonConvert.SerializeObject(voucherContexts);
             PluginContext.Log.Debug(context1);
             context.SetCustomData(context1);
 
