@@ -44,14 +44,6 @@ public class HandlerTests : IDisposable
 
     private void Answer(params object[] answers) => Array.ForEach(answers, host.ViewManager.Answers.Enqueue);
 
-    private Order NewOrder(decimal price)
-    {
-        var order = new Order { Number = host.Orders.Count + 1 };
-        order.Items.Add(new OrderProductItem { Product = new Product { Name = "Pasta" }, Price = price });
-        host.Orders.Add(order);
-        return order;
-    }
-
     // A paper voucher code the pinpad stand-in reads: issuer 203, face value in its last four digits.
     private static string Code(int cents) => "203" + Guid.NewGuid().ToString("N") + cents.ToString("0000");
 
@@ -64,25 +56,17 @@ public class HandlerTests : IDisposable
         return code;
     }
 
-    private static void With(string setting, object value, Action action)
-    {
-        var old = Settings.Default[setting];
-        Settings.Default[setting] = value;
-        try { action(); }
-        finally { Settings.Default[setting] = old; }
-    }
-
     private OrderProductItem[] Dishes(Order order) => order.Items.Where(i => i.Product == Dish && !i.Deleted).ToArray();
 
     [Fact]
     public void PaymentScreenVouchersAreChargedStoredAndPaidWithABalancingDishThenRefunded()
     {
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         var (six, seven, five) = (Code(600), Code(700), Code(500));
         // Add typed, scanned and card codes, delete the second one, continue.
         Answer(0, new StringInputDialogResult(six), 0, new BarcodeInputDialogResult(seven), 0, new CardInputDialogResult(five),
             1, 1, -1, 2);
-        With("DebugBradelix", "0", () => PaymentScreen(order));
+        TestHost.WithSetting("DebugBradelix", "0", () => PaymentScreen(order));
 
         Assert.Equal(new[] { six, five }, Store.GetVouchersByOrderId(order.Id).Select(v => v.CodeLine));
         var payment = order.Payments.Single();
@@ -96,7 +80,7 @@ public class HandlerTests : IDisposable
 
         // Deleting the vouchers left refunds each; with none left the voucher payment goes too.
         Answer(1, 0, 0, 2);
-        With("DebugBradelix", "0", () => PaymentScreen(order));
+        TestHost.WithSetting("DebugBradelix", "0", () => PaymentScreen(order));
         Assert.Empty(Store.GetVouchersByOrderId(order.Id));
         Assert.Empty(order.Payments);
         Assert.Empty(Dishes(order));
@@ -106,11 +90,11 @@ public class HandlerTests : IDisposable
     [Fact]
     public void PaymentScreenRefusesAnEmptyCodeAStoredVoucherAndADeclinedOne()
     {
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         var stored = StoreVoucher(Guid.NewGuid(), 500);
         var declined = Code(0);
         Answer(0, new StringInputDialogResult(""), 0, new CardInputDialogResult(stored), 0, new StringInputDialogResult(declined), -1);
-        With("DebugBradelix", "0", () => PaymentScreen(order));
+        TestHost.WithSetting("DebugBradelix", "0", () => PaymentScreen(order));
 
         Assert.Contains(("Error", "", "Bradelix Voucher\n" + Language.AddButtonToPaymentScreen_VoucherNotEntered), host.ViewManager.Shown);
         Assert.Equal(new[]
@@ -127,7 +111,7 @@ public class HandlerTests : IDisposable
     [Fact]
     public void AnOrderInBillStatusWithVouchersIsRefusedOnThePaymentScreenAndInOrderEdit()
     {
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         order.Status = OrderStatus.Bill;
         order.Payments.Add(new OrderPayment { Type = host.PaymentTypes.Single(t => t.Id == VoucherType), Sum = 12m });
         order.Items.Add(new OrderProductItem { Product = Dish, OpenPrice = 2m });
@@ -148,7 +132,7 @@ public class HandlerTests : IDisposable
     {
         var slips = new Printer();
         host.ReceiptPrinter = new Printer();
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         StoreVoucher(order.Id, 1250, 2.5m);
         PluginHelpers.BradelixCounter.Increase();
         foreach (var choice in new[] { 0, 1, 2, 3, -1 })
@@ -171,7 +155,7 @@ public class HandlerTests : IDisposable
     {
         (host.Restaurant.CompanyName, host.Restaurant.Name, host.Restaurant.Address) = ("Company", "Trattoria", "Via Roma 1");
         (host.ReceiptPrinter, host.BillPrinter) = (new Printer(), new Printer());
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         StoreVoucher(order.Id, 1250, 2.5m);
 
         Call("BeforeDoCheque", order);
@@ -185,7 +169,7 @@ public class HandlerTests : IDisposable
             ticket.Elements("left").Select(e => e.Value));
         Assert.Equal(order.Id.ToString(), ticket.Element("qrcode").Value);
 
-        With("PrinterType", PrintType.Bill, () => Call("BeforeDoCheque", order));
+        TestHost.WithSetting("PrinterType", PrintType.Bill, () => Call("BeforeDoCheque", order));
         Assert.Single(host.BillPrinter.Printed);
 
         order.Status = OrderStatus.Closed;
@@ -202,7 +186,7 @@ public class HandlerTests : IDisposable
     {
         var coupon = Guid.NewGuid();
         StoreVoucher(coupon, 1250, 2.5m);
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         order.Discounts.Add(new Discount { DiscountType = (DiscountType)PluginHelpers.BradelixDiscount, Sum = 1m });
 
         Assert.True(Scan(coupon.ToString(), order));
@@ -217,7 +201,7 @@ public class HandlerTests : IDisposable
         // Used and unknown coupons, and a stored order without credit, are refused.
         var noCredit = Guid.NewGuid();
         StoreVoucher(noCredit, 500);
-        Assert.False(Scan(coupon.ToString(), NewOrder(10m)));
+        Assert.False(Scan(coupon.ToString(), host.NewOrder(10m)));
         Assert.False(Scan(Guid.NewGuid().ToString(), order));
         Assert.False(Scan(noCredit.ToString(), order));
         Assert.Equal(new[]
@@ -234,7 +218,7 @@ public class HandlerTests : IDisposable
     {
         var coupon = Guid.NewGuid();
         StoreVoucher(coupon, 1250, 2.5m);
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         var discount = new Discount { DiscountType = (DiscountType)PluginHelpers.BradelixDiscount, Sum = 2.5m };
         order.Discounts.Add(discount);
         Store.UpdateOrdersToOrder(coupon, order.Id);
@@ -251,7 +235,7 @@ public class HandlerTests : IDisposable
     [Fact]
     public void GoingToThePaymentScreenWithAVoucherPaymentAddsTheBalancingDish()
     {
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         StoreVoucher(order.Id, 1200);
         void Navigate() => Call("NavigatingToPaymentScreenSubscribe", ((IOrder)order, (IPointOfSale)null, (IOperationService)host,
             (IViewManager)host.ViewManager, (INavigatingToPaymentScreenOperationContext)null));
@@ -268,7 +252,7 @@ public class HandlerTests : IDisposable
     public void EnteringOrderEditRemovesTheBalancingDishes()
     {
         host.RemovalTypes.Add(new RemovalType { WriteoffType = WriteoffType.None });
-        var order = NewOrder(10m);
+        var order = host.NewOrder(10m);
         var printed = new OrderProductItem { Product = Dish, OpenPrice = 1m, Status = OrderItemStatus.Printed };
         order.Items.Add(new OrderProductItem { Product = Dish, OpenPrice = 2m });
         order.Items.Add(printed);
@@ -277,7 +261,7 @@ public class HandlerTests : IDisposable
         Call("ScreenChangedSubscribe", new OrderEditScreen());
 
         Assert.Empty(Dishes(order));
-        Assert.Equal(new[] { "Pasta", Dish.Name }, order.Items.Select(i => i.Product.Name));
+        Assert.Equal(new[] { "Dish", Dish.Name }, order.Items.Select(i => i.Product.Name));
         Assert.True(printed.Deleted);
         Assert.Equal(10m, order.ResultSum);
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Xml.Linq;
 using Brarovo.Front.Api.Data.Payments;
 using Brarovo.Front.Api.Exceptions;
 using Brarovo.Front.Api.SoltaRel.Properties;
@@ -19,18 +18,6 @@ public class ProcessorTests
     private readonly Printer printer = new Printer();
     private readonly PaymentDataContext context = new PaymentDataContext();
 
-    private static string[] Lines(XElement slip) => slip.Descendants("f0").Select(e => e.Value).ToArray();
-
-    private static Order NewOrder(Host host, params decimal[] prices)
-    {
-        var order = new Order { Number = host.Orders.Count + 1 };
-        order.Guests.Add(new Guest());
-        foreach (var price in prices)
-            order.Items.Add(new OrderProductItem { Product = new Product { Name = "Dish", Price = price }, Price = price });
-        host.Orders.Add(order);
-        return order;
-    }
-
     private static OrderProductItem[] BalancingDishes(Order order) =>
         order.Items.Where(i => i.Product.Number == Settings.Default.ProductNumber && !i.Deleted).ToArray();
 
@@ -40,19 +27,13 @@ public class ProcessorTests
     /// </summary>
     private static string[] StoreVouchers(Order order, params string[] cents)
     {
-        var debug = Settings.Default["DebugBradelix"];
-        Settings.Default["DebugBradelix"] = "0";
-        try
+        var codes = cents.Select(c => $"203{Guid.NewGuid():N}{c}").ToArray();
+        TestHost.WithSetting("DebugBradelix", "0", () =>
         {
-            var codes = cents.Select(c => $"203{Guid.NewGuid():N}{c}").ToArray();
             foreach (var code in codes)
                 PluginHelpers.OrdersStorage.AddVoucherToOrder(order.Id, BradelixPayment.Wrapper.PayVoucher(code, order.Number));
-            return codes;
-        }
-        finally
-        {
-            Settings.Default["DebugBradelix"] = debug;
-        }
+        });
+        return codes;
     }
 
     [Fact]
@@ -62,13 +43,13 @@ public class ProcessorTests
         using (new BradelixPayment())
         {
             BradelixPayment.bradelixPayment.Pay(12.345m, null, null, Guid.NewGuid(), null, null, host, printer, host.ViewManager, context);
-            Assert.Equal(new[] { "PAGAMENTO", "TERMINALE 00000001", "IMPORTO 12.34", "TRANSAZIONE ESEGUITA" }, Lines(printer.Printed.Single()));
+            Assert.Equal(new[] { "PAGAMENTO", "TERMINALE 00000001", "IMPORTO 12.34", "TRANSAZIONE ESEGUITA" }, TestHost.Lines(printer.Printed.Single()));
             Assert.Equal(("************0001", ""), context.InfoForReports);
 
             var declined = Assert.Throws<PaymentActionFailedException>(() =>
                 BradelixPayment.bradelixPayment.Pay(0m, null, null, Guid.NewGuid(), null, null, host, printer, host.ViewManager, new PaymentDataContext()));
             Assert.Equal(Language.AnswerCode.Format(EnumTransactionResult.KO), declined.Message);
-            Assert.Contains("TRANSAZIONE NEGATA", Lines(printer.Printed.Last()));
+            Assert.Contains("TRANSAZIONE NEGATA", TestHost.Lines(printer.Printed.Last()));
         }
     }
 
@@ -79,11 +60,11 @@ public class ProcessorTests
         using (new BradelixPayment())
         {
             BradelixPayment.bradelixPayment.ReturnPayment(2.5m, null, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context);
-            Assert.Equal(new[] { "STORNO", "TERMINALE 00000001", "IMPORTO 2.50", "TRANSAZIONE ESEGUITA" }, Lines(printer.Printed.Single()));
+            Assert.Equal(new[] { "STORNO", "TERMINALE 00000001", "IMPORTO 2.50", "TRANSAZIONE ESEGUITA" }, TestHost.Lines(printer.Printed.Single()));
             Assert.DoesNotContain(host.ViewManager.Shown, s => s.Kind == "Ok");
 
             BradelixPayment.bradelixPayment.ReturnPayment(0m, null, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context);
-            Assert.Contains("TRANSAZIONE NEGATA", Lines(printer.Printed.Last()));
+            Assert.Contains("TRANSAZIONE NEGATA", TestHost.Lines(printer.Printed.Last()));
             Assert.Equal(("Ok", "Bradelix Payment", Language.PropablyItsNotLastTransaction.Format(0m)), host.ViewManager.Shown.Last());
         }
     }
@@ -113,7 +94,7 @@ public class ProcessorTests
         var host = TestHost.New();
         using (new BradelixPayment())
         {
-            var order = NewOrder(host, 10m);
+            var order = host.NewOrder(10m);
             order.Items.Add(new OrderProductItem { Product = host.Products.Single(p => p.Number == Settings.Default.ProductNumber), OpenPrice = 2m });
             var codes = StoreVouchers(order, "0750", "0450");
             var transaction = Guid.NewGuid();
@@ -139,7 +120,7 @@ public class ProcessorTests
             Assert.Equal(Language.PaymentCantBeRunningBy, Assert.Throws<PaymentActionFailedException>(() =>
                 voucher.CollectData(Guid.NewGuid(), Guid.NewGuid(), null, printer, host.ViewManager, context)).Message);
             Assert.Equal(Language.ThisPaymentCantBeDeleteBy, Assert.Throws<PaymentActionFailedException>(() =>
-                voucher.OnPaymentDeleting(NewOrder(host, 5m), null, null, host, printer, host.ViewManager, context)).Message);
+                voucher.OnPaymentDeleting(host.NewOrder(5m), null, null, host, printer, host.ViewManager, context)).Message);
         }
     }
 
@@ -149,7 +130,7 @@ public class ProcessorTests
         var host = TestHost.New();
         using (new BradelixPayment())
         {
-            var (refunded, cancelled) = (NewOrder(host, 9m), NewOrder(host, 3m));
+            var (refunded, cancelled) = (host.NewOrder(9m), host.NewOrder(3m));
             var codes = StoreVouchers(refunded, "0500", "0400").Concat(StoreVouchers(cancelled, "0300")).ToArray();
 
             BradelixPayment.bradelixVoucher.ReturnPayment(9m, refunded.Id, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context);
@@ -172,7 +153,7 @@ public class ProcessorTests
         using (new BradelixPayment())
         {
             var eVoucher = BradelixPayment.bradelixEVoucher;
-            var order = NewOrder(host, 17m);
+            var order = host.NewOrder(17m);
             var payment = new OrderPayment { Type = host.PaymentTypes.Single(t => t.PaymentSystemKey == "BradelixEVoucher"), Sum = 17m };
             order.Payments.Add(payment);
 
@@ -183,7 +164,7 @@ public class ProcessorTests
             Assert.Equal((3, "CIR", 24m, transaction), JsonConvert.DeserializeObject<List<VoucherContext>>(context.CustomData)
                 .Select(v => (v.Count, v.EmitentCode, v.Value, v.TransactionId)).Single());
             Assert.Equal(7m, BalancingDishes(order).Single().ResultSum);
-            Assert.Contains("BUONI 3 X 8.00", Lines(printer.Printed.Single()));
+            Assert.Contains("BUONI 3 X 8.00", TestHost.Lines(printer.Printed.Single()));
             Assert.Equal(("************0001", ""), context.InfoForReports);
 
             eVoucher.Pay(24m, order, payment, Guid.NewGuid(), null, null, host, printer, host.ViewManager, context);
@@ -206,7 +187,7 @@ public class ProcessorTests
         using (new BradelixPayment())
         {
             var eVoucher = BradelixPayment.bradelixEVoucher;
-            var order = NewOrder(host);
+            var order = host.NewOrder();
             var payment = new OrderPayment { Type = host.PaymentTypes.Single(t => t.PaymentSystemKey == "BradelixEVoucher") };
             order.Payments.Add(payment);
 

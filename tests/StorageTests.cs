@@ -41,7 +41,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void Counter_starts_at_1_advances_and_resets_to_1()
+    public void CounterStartsAt1AdvancesAndResetsTo1()
     {
         var counter = PluginHelpers.BradelixCounter;
         var second = new BradelixCounter(Connection("counter"));
@@ -63,7 +63,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void AddVoucherToOrder_creates_then_extends_the_order()
+    public void AddVoucherToOrderCreatesThenExtendsTheOrder()
     {
         var id = Guid.NewGuid();
         var (first, next) = (Code(), Code());
@@ -86,7 +86,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void UpdateOrder_prefers_the_payment_item_and_GetVouchersByOrderId_filters()
+    public void UpdateOrderPrefersThePaymentItemAndGetVouchersByOrderIdFilters()
     {
         var id = NewOrder();
         var (payment, transaction) = (Guid.NewGuid(), Guid.NewGuid());
@@ -105,7 +105,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void Discount_is_found_inside_the_DateBeforeAt_window_only()
+    public void DiscountIsFoundInsideTheDateBeforeAtWindowOnly()
     {
         var id = NewOrder();
         Store.UpdateOrderDiscount(id, 4.5m);
@@ -128,7 +128,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void Orders_are_linked_to_an_order_and_unlinked()
+    public void OrdersAreLinkedToAnOrderAndUnlinked()
     {
         var (coupon, target) = (NewOrder(), Guid.NewGuid());
         Assert.True(Store.CheckOrdersToOrder(coupon));
@@ -145,7 +145,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void Deleting_a_voucher_or_an_order_takes_it_out_of_storage()
+    public void DeletingAVoucherOrAnOrderTakesItOutOfStorage()
     {
         var (first, next, other) = (Code(), Code(), Code());
         var id = NewOrder(first);
@@ -166,7 +166,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void CleanOrderStorage_purges_orders_CleanDbDays_old()
+    public void CleanOrderStoragePurgesOrdersCleanDbDaysOld()
     {
         var (old, recent) = (Code(), Code());
         var (oldOrder, recentOrder) = (NewOrder(old), NewOrder(recent));

@@ -21,18 +21,10 @@ public class WrapperTests
 
     public WrapperTests() => BradelixCounter.CreateDB();
 
-    private static void WithSetting(string name, object value, Action action)
-    {
-        var previous = Settings.Default[name];
-        Settings.Default[name] = value;
-        try { action(); }
-        finally { Settings.Default[name] = previous; }
-    }
-
-    private static string[] Lines(ReceiptSlip slip) => slip.Doc.Descendants("f0").Select(e => e.Value).ToArray();
+    private static string[] Lines(ReceiptSlip slip) => TestHost.Lines(slip.Doc);
 
     [Fact]
-    public void Pay_charges_the_sum_in_cents()
+    public void PayChargesTheSumInCents()
     {
         var paid = wrapper.Pay(12.345m);
         Assert.Equal((1234, EnumTransactionResult.OK, "************0001"), (paid.Amount, paid.TransactionResult, paid.PAN));
@@ -44,7 +36,7 @@ public class WrapperTests
     }
 
     [Fact]
-    public void ReturnPayment_refunds_the_sum_in_cents()
+    public void ReturnPaymentRefundsTheSumInCents()
     {
         var refunded = wrapper.ReturnPayment(2.5m);
         Assert.Equal((250, EnumTransactionResult.OK, "************0001"), (refunded.Amount, refunded.TransactionResult, refunded.PAN));
@@ -55,7 +47,7 @@ public class WrapperTests
     }
 
     [Fact]
-    public void GetBalance_and_Reconciliation_give_one_result_per_block()
+    public void GetBalanceAndReconciliationGiveOneResultPerBlock()
     {
         wrapper.Pay(12.34m);
         wrapper.Pay(5m);
@@ -75,7 +67,7 @@ public class WrapperTests
     }
 
     [Fact]
-    public void PaymentBPE_and_StornoBPE_read_vouchers_issuer_PAN_and_transaction()
+    public void PaymentBPEAndStornoBPEReadVouchersIssuerPANAndTransaction()
     {
         var id = Guid.NewGuid();
         var paid = wrapper.PaymentBPE(17m, id);
@@ -92,7 +84,7 @@ public class WrapperTests
     }
 
     [Fact]
-    public void The_BPE_menu_calls_reach_the_pinpad()
+    public void TheBPEMenuCallsReachThePinpad()
     {
         wrapper.PaymentBPE(8m, Guid.NewGuid());
         wrapper.BalanceBPE();
@@ -102,7 +94,7 @@ public class WrapperTests
     }
 
     [Fact]
-    public void PayVoucher_and_RefundVoucher_ask_the_pinpad_and_advance_the_counter_on_OK() => WithSetting("DebugBradelix", "0", () =>
+    public void PayVoucherAndRefundVoucherAskThePinpadAndAdvanceTheCounterOnOK() => TestHost.WithSetting("DebugBradelix", "0", () =>
     {
         var last = Counter.GetLast();
         var device = $"00{Settings.Default.ShopCode}{last:00000}";
@@ -127,7 +119,7 @@ public class WrapperTests
     });
 
     [Fact]
-    public void With_DebugBradelix_1978_vouchers_are_not_sent_to_the_pinpad() => WithSetting("DebugBradelix", "1978", () =>
+    public void WithDebugBradelix1978VouchersAreNotSentToThePinpad() => TestHost.WithSetting("DebugBradelix", "1978", () =>
     {
         var last = Counter.GetLast();
         // The pinpad would refuse a voucher worth nothing; the canned replies accept it.
@@ -139,11 +131,11 @@ public class WrapperTests
     });
 
     [Fact]
-    public void ResetCounterVoucher_resets_the_counter_on_OK()
+    public void ResetCounterVoucherResetsTheCounterOnOK()
     {
         Counter.Increase();
         var last = Counter.GetLast();
-        WithSetting("RUPP", "", () => Assert.Equal(EnumTransactionResult.KO, wrapper.ResetCounterVoucher().TransactionResult));
+        TestHost.WithSetting("RUPP", "", () => Assert.Equal(EnumTransactionResult.KO, wrapper.ResetCounterVoucher().TransactionResult));
         Assert.Equal(last, Counter.GetLast());
 
         Assert.Equal(EnumTransactionResult.OK, wrapper.ResetCounterVoucher().TransactionResult);
