@@ -51,9 +51,9 @@ namespace Brarovo.Front.Api.SoltaRel {
                 throw new ArgumentNullException(nameof(operationService));
             }
             try {
-                // Every edit submitted through SubmitChanges runs as the user this PIN signs in
-                // as.
-                return operationService.AuthenticateByPin("12344321");
+                // Every edit submitted through SubmitChanges runs as the user the PluginUserPin
+                // setting signs in as.
+                return operationService.AuthenticateByPin(Settings.Default.PluginUserPin);
             } catch (AuthenticationException) {
                 PluginContext.Log.Warn("Can't authenticate plugin user.");
                 // The exception is logged here and then rethrown, so a failed sign-in still stops

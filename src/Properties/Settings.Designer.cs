@@ -170,4 +170,15 @@ internal sealed partial class Settings : global::System.Configuration.Applicatio
 			return ((bool)(this["ShowInNonFiscal"]));
 		}
 	}
+
+	[global::System.Configuration.ApplicationScopedSettingAttribute()]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	[global::System.Configuration.DefaultSettingValueAttribute("12344321")]
+	public string PluginUserPin
+	{
+		get
+		{
+			return ((string)(this["PluginUserPin"]));
+		}
+	}
 }
