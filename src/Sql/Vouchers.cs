@@ -53,7 +53,8 @@ public class Vouchers : System.ComponentModel.INotifyPropertyChanging, System.Co
 		}
 	}
 	/// <summary>
-	/// Mirrors Orders.Id; setting the Orders association overwrites it, so keep the two in step.
+	/// Mirrors Orders.Id; setting the Orders association overwrites it, and once the association is
+	/// loaded or assigned the key can no longer be set on its own.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="id_Orders", Storage="_Id_Orders", DbType="Int NOT NULL")]
 	public int Id_Orders
@@ -66,6 +67,10 @@ public class Vouchers : System.ComponentModel.INotifyPropertyChanging, System.Co
 		{
 			if ((this._Id_Orders != value))
 			{
+				if (this._Orders.HasLoadedOrAssignedValue)
+				{
+					throw new global::System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+				}
 				this.SendPropertyChanging();
 				this._Id_Orders = value;
 				this.SendPropertyChanged("Id_Orders");

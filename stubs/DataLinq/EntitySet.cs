@@ -1,5 +1,6 @@
 // Stands in for LINQ to SQL's association ends (System.Data.Linq): EntitySet<T> for the many side,
-// EntityRef<T> for the one side, each filled from the association keys when first read.
+// EntityRef<T> for the one side, each filled from the association keys when first read, and the
+// exception a foreign key set beside a loaded association throws.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -110,4 +111,9 @@ public struct EntityRef<T> where T : class
     }
 
     public bool HasLoadedOrAssignedValue { get; private set; }
+}
+
+/// <summary>A foreign key was set while its association already holds a loaded or assigned entity.</summary>
+public class ForeignKeyReferenceAlreadyHasValueException : InvalidOperationException
+{
 }
