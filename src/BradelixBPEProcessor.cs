@@ -69,9 +69,9 @@ internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
             ReturnPayment(paymentItem.Sum, order.Id, paymentItem.Type.Id, paymentItem.Id, pointOfSale, cashier, printer,viewManager, context);
         }
 
-        // Add-ons are recalculated with the first stored voucher's value, so this line expects at
-        // least one voucher in the context.
-        PluginHelpers.RecalculateAddons(order.Id, operationService, vouchers.FirstOrDefault().Value);
+        // Add-ons are recalculated with the first stored voucher's value, or zero when the context
+        // holds no voucher.
+        PluginHelpers.RecalculateAddons(order.Id, operationService, vouchers?.FirstOrDefault()?.Value ?? default(decimal));
         PluginContext.Log.Info($"{PaymentSystemName}.OnPaymentDeleting :: Completed.");
     }
     public override void OnPaymentAdded(IOrder order, IPaymentItem paymentItem, IUser cashier, IOperationService operationService, IReceiptPrinter printer, IViewManager viewManager, IPaymentDataContext context)
@@ -148,9 +148,12 @@ internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
         // refund fails instead of going to the pinpad.
         if (vouchers != null && vouchers.Count > 0 && !string.IsNullOrEmpty(vouchers.FirstOrDefault().TransactionId))
         {
-            // The storno result is not checked, so a terminal-side failure still reaches the
-            // Completed log.
-            BradelixPayment.Wrapper?.StornoBPE(sum, vouchers.FirstOrDefault().TransactionId);
+            // A storno the terminal declines, or that gets no reply, fails the refund.
+            var voidResult = BradelixPayment.Wrapper?.StornoBPE(sum, vouchers.FirstOrDefault().TransactionId);
+            if (voidResult == null)
+                throw new PaymentActionFailedException(Language.OperationNotCompletedOnPinpadNoData);
+            if (voidResult.TransactionResult != EnumTransactionResult.OK)
+                throw new PaymentActionFailedException(Language.AnswerCode.Format(voidResult.ResultCode));
         }
         else
         {

@@ -46,12 +46,13 @@ namespace Brarovo.Front.Api.SoltaRel
 
             viewManager.ChangeProgressBarMessage(Language.BillPrinting);
             printer.Print(returnPaymentResult.ReceiptSlip);
-            // A declined refund does not throw; the cashier only gets a popup, so the refund in
-            // the POS goes ahead.
+            // A declined refund shows a popup and then throws, so the POS does not record the
+            // refund.
             if (returnPaymentResult.TransactionResult != EnumTransactionResult.OK)
             {
                 PluginContext.Log.Info($"{PaymentSystemName}.ReturnPayment :: Failed.");
                 viewManager.ShowOkPopup(PaymentSystemName, Language.PropablyItsNotLastTransaction.Format(sum));
+                throw new PaymentActionFailedException(Language.AnswerCode.Format(returnPaymentResult.TransactionResult));
             }
         }
         else

@@ -13,6 +13,7 @@ using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Payments;
 using Brarovo.Front.Api.Data.Print;
 using Brarovo.Front.Api.Editors;
+using Brarovo.Front.Api.Exceptions;
 using Brarovo.Front.Api.Editors.Stubs;
 using Brarovo.Front.Api.UI;
 using Language = Brarovo.Front.Api.SoltaRel.Resources.Language;
@@ -176,7 +177,8 @@ namespace Brarovo.Front.Api.SoltaRel
             var orders = OrdersStorage?.GetDiscountByOrderId(orderId);
             // A slip is printed only when a positive remaining credit is found, either from
             // storage or from the voucher payment's data.
-            if (GetDiscountSum(order, orders) > decimal.Zero)
+            var leftSum = GetDiscountSum(order, orders);
+            if (leftSum > decimal.Zero)
             {
                 var markup = new XElement("doc");
                 var host = PluginContext.Operations.GetHostRestaurant();
@@ -206,9 +208,9 @@ namespace Brarovo.Front.Api.SoltaRel
                     {
                         foreach (string cm in Default.ClientCheque)
                         {
-                            // {{LeftSum}} is replaced with the stored remaining value in
+                            // {{LeftSum}} is replaced with the remaining credit found above in
                             // fixed-point format and {{DateBefore}} with the expiry date.
-                            var str = cm.Replace("{{LeftSum}}", orders?.Value.ToString("F"))
+                            var str = cm.Replace("{{LeftSum}}", leftSum.ToString("F"))
                                 .Replace("{{DateBefore}}", dateBefore.ToString("dd-MM-yyyy"));
                             
                             // A template line containing {{QRCode}} is replaced as a whole by a QR
@@ -312,16 +314,16 @@ namespace Brarovo.Front.Api.SoltaRel
                         {
                             var removalType = operationService.GetActiveRemovalTypes()
                                 .FirstOrDefault(s => s.WriteoffType == WriteoffType.None);
-                            // Only a removal type without write-off is accepted. Any other removal
-                            // type stops the operation with NotSupportedException.
-                            if (removalType.WriteoffType.Equals(WriteoffType.None))
+                            // Only a removal type without write-off is accepted. When there is none,
+                            // the operation stops with NotSupportedException.
+                            if (removalType?.WriteoffType == WriteoffType.None)
                             {
                                 es.DeletePrintedOrderItems(string.Empty, WriteoffOptions.WithoutWriteoff(removalType),
                                     operationService.GetOrderById(orderId), new List<IOrderRootItem> { item });
                             }
                             else
                             {
-                                throw new NotSupportedException($"RemoveAddons :: Write-off type '{removalType.WriteoffType}' is not supported.");
+                                throw new NotSupportedException($"RemoveAddons :: Write-off type '{removalType?.WriteoffType}' is not supported.");
                             }
                             PluginContext.Log.Debug($"RemoveAddons ::  OrderId : {orderId} delete (D) {item.Product.Id} {item.Product.Name}");
                         }
@@ -356,14 +358,14 @@ namespace Brarovo.Front.Api.SoltaRel
                         {
                             var removalType = operationService.GetActiveRemovalTypes()
                                 .FirstOrDefault(s => s.WriteoffType == WriteoffType.None);
-                            if (removalType.WriteoffType.Equals(WriteoffType.None))
+                            if (removalType?.WriteoffType == WriteoffType.None)
                             {
                                 es.DeletePrintedOrderItems(string.Empty, WriteoffOptions.WithoutWriteoff(removalType),
                                     operationService.GetOrderById(orderId), new List<IOrderRootItem> { item });
                             }
                             else
                             {
-                                throw new NotSupportedException($"RecalculateAddons :: Write-off type '{removalType.WriteoffType}' is not supported.");
+                                throw new NotSupportedException($"RecalculateAddons :: Write-off type '{removalType?.WriteoffType}' is not supported.");
                             }
                             PluginContext.Log.Debug($"RecalculateAddons ::  OrderId : {orderId} delete (D) {item.Product.Id} {item.Product.Name}");
                         }
@@ -425,14 +427,14 @@ namespace Brarovo.Front.Api.SoltaRel
                         {
                             var removalType = operationService.GetActiveRemovalTypes()
                                 .FirstOrDefault(s => s.WriteoffType == WriteoffType.None);
-                            if (removalType.WriteoffType.Equals(WriteoffType.None))
+                            if (removalType?.WriteoffType == WriteoffType.None)
                             {
                                 es.DeletePrintedOrderItems(string.Empty, WriteoffOptions.WithoutWriteoff(removalType),
                                     operationService.GetOrderById(orderId), new List<IOrderRootItem> { item });
                             }
                             else
                             {
-                                throw new NotSupportedException($"RecalculateAddons :: Write-off type '{removalType.WriteoffType}' is not supported.");
+                                throw new NotSupportedException($"RecalculateAddons :: Write-off type '{removalType?.WriteoffType}' is not supported.");
                             }
                             PluginContext.Log.Debug($"RecalculateAddons ::  OrderId : {orderId} delete (D) {item.Product.Id} {item.Product.Name}");
                         }
@@ -516,6 +518,7 @@ namespace Brarovo.Front.Api.SoltaRel
             PluginContext.Log.Info($"ReturnAllVouchersInOrder :: Order {orderId} prepare to remove from db.");
             var vouchers = OrdersStorage?.GetVouchersByOrderId(orderId, woPaymentItemId);
             viewManager.ChangeProgressBarMessage(Language.StorningVouchersPleaseWait);
+            var refunded = true;
             if (vouchers != null && vouchers.Count > 0)
                 foreach (var voucher in vouchers)
                 {
@@ -533,9 +536,12 @@ namespace Brarovo.Front.Api.SoltaRel
                             paymentName, TimeSpan.FromSeconds(20));
                         PluginContext.Log.Info($@"Voucher {voucher.CodeLine} has been removed from {orderId}.");
                     }
+                    else refunded = false;
                 }
-            // The order record is deleted from storage after the loop, whether or not every refund
-            // succeeded.
+            // The order record is deleted from storage only when every refund succeeded; otherwise
+            // the refund fails and the order keeps the vouchers still to refund.
+            if (!refunded)
+                throw new PaymentActionFailedException(Language.OperationNotCompletedOnPinpad);
             OrdersStorage?.DeleteOrder(orderId);
             PluginContext.Log.Info($@"Order {orderId} removed from db.");
         }
@@ -547,10 +553,11 @@ namespace Brarovo.Front.Api.SoltaRel
         {
             // The first '|' field is skipped. The rest are read as pairs of count and face value,
             // and each count is multiplied by its value. For "x|2|5.29|1|8" the result is 2 * 5.29
-            // + 1 * 8 = 18.58. An unparsable count or value counts as zero.
+            // + 1 * 8 = 18.58. An unparsable count or value counts as zero, and a count with no
+            // value after it is skipped.
             var amounts = data.Split('|').Skip(1).ToArray();
             decimal amount = default(decimal);
-            for (int i = 0; i < amounts.Length; i++)
+            for (int i = 0; i + 1 < amounts.Length; i++)
             {
                 if ((i & 1) == 0)
                     amount += (decimal)amounts[i].ToInt().GetValueOrDefault() * amounts[i + 1].ToDecimal().GetValueOrDefault(decimal.Zero);

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using Brarovo.Front.Api.Data.Common;
 using Brarovo.Front.Api.Data.Orders;
+using Brarovo.Front.Api.Data.Payments;
 using Brarovo.Front.Api.Data.Organization;
 using Brarovo.Front.Api.Data.View;
 using Brarovo.Front.Api.OperationContexts;
@@ -168,6 +169,13 @@ public class HandlerTests : IDisposable
             },
             ticket.Elements("left").Select(e => e.Value));
         Assert.Equal(order.Id.ToString(), ticket.Element("qrcode").Value);
+
+        // With no credit stored, the ticket shows the value of the electronic vouchers paid.
+        var paid = host.NewOrder(20m);
+        paid.Payments.Add(new OrderPayment { Type = host.PaymentTypes.Single(t => t.PaymentSystemKey == "BradelixEVoucher"),
+            AdditionalData = new ExternalPaymentItemAdditionalData { CustomData = "[{\"Value\":24.0}]" } });
+        Call("BeforeDoCheque", paid);
+        Assert.Contains("you have left a 24,00 EUR", host.ReceiptPrinter.Printed.Last().Elements("left").Select(e => e.Value));
 
         TestHost.WithSetting("PrinterType", PrintType.Bill, () => Call("BeforeDoCheque", order));
         Assert.Single(host.BillPrinter.Printed);

@@ -54,7 +54,7 @@ public class ProcessorTests
     }
 
     [Fact]
-    public void CardRefundIsAStornoOnThePinpadWithItsSlipAndADeclineOnlyShowsAPopup()
+    public void CardRefundIsAStornoOnThePinpadWithItsSlipAndADeclineIsRefused()
     {
         var host = TestHost.New();
         using (new BradelixPayment())
@@ -63,7 +63,8 @@ public class ProcessorTests
             Assert.Equal(new[] { "STORNO", "TERMINALE 00000001", "IMPORTO 2.50", "TRANSAZIONE ESEGUITA" }, TestHost.Lines(printer.Printed.Single()));
             Assert.DoesNotContain(host.ViewManager.Shown, s => s.Kind == "Ok");
 
-            BradelixPayment.bradelixPayment.ReturnPayment(0m, null, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context);
+            Assert.Equal(Language.AnswerCode.Format(EnumTransactionResult.KO), Assert.Throws<PaymentActionFailedException>(() =>
+                BradelixPayment.bradelixPayment.ReturnPayment(0m, null, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context)).Message);
             Assert.Contains("TRANSAZIONE NEGATA", TestHost.Lines(printer.Printed.Last()));
             Assert.Equal(("Ok", "Bradelix Payment", Language.PropablyItsNotLastTransaction.Format(0m)), host.ViewManager.Shown.Last());
         }
@@ -125,7 +126,7 @@ public class ProcessorTests
     }
 
     [Fact]
-    public void VoucherRefundAndEmergencyCancelRefundEveryStoredVoucherAndDropTheOrder()
+    public void VoucherRefundAndEmergencyCancelRefundEveryStoredVoucherAndDropTheOrderUnlessOneIsDeclined()
     {
         var host = TestHost.New();
         using (new BradelixPayment())
@@ -143,6 +144,13 @@ public class ProcessorTests
                 Assert.Empty(PluginHelpers.OrdersStorage.GetVouchersByOrderId(order.Id));
                 Assert.False(PluginHelpers.OrdersStorage.CheckOrdersToOrder(order.Id));
             }
+
+            // A refund the pinpad declines fails and keeps the voucher stored.
+            var declined = host.NewOrder(1m);
+            PluginHelpers.OrdersStorage.AddVoucherToOrder(declined.Id, new VoucherResult("OK-000-OK-2030000-1-CARTACEO-T1-0-203-", 1, true));
+            TestHost.WithSetting("DebugBradelix", "0", () => Assert.Throws<PaymentActionFailedException>(() =>
+                BradelixPayment.bradelixVoucher.ReturnPayment(1m, declined.Id, Guid.NewGuid(), Guid.NewGuid(), null, null, printer, host.ViewManager, context)));
+            Assert.Single(PluginHelpers.OrdersStorage.GetVouchersByOrderId(declined.Id));
         }
     }
 
@@ -177,6 +185,8 @@ public class ProcessorTests
             eVoucher.OnPaymentDeleting(order, payment, null, host, printer, host.ViewManager, context);
             Assert.Equal(2, host.Log.Lines.Count(l => l.Text.StartsWith("StornoBPE ") && l.Text.Contains(transaction)));
             Assert.Equal(4m, BalancingDishes(order).Single().ResultSum);
+            Assert.Equal(Language.AnswerCode.Format("KO"), Assert.Throws<PaymentActionFailedException>(() =>
+                eVoucher.ReturnPayment(0m, order.Id, payment.Type.Id, payment.Id, null, null, printer, host.ViewManager, context)).Message);
         }
     }
 
@@ -198,6 +208,8 @@ public class ProcessorTests
                 eVoucher.OnPaymentAdded(order, payment, null, host, printer, host.ViewManager, context)).Message);
             Assert.Equal(Language.FailedToObtainTransactionInfo, Assert.Throws<PaymentActionFailedException>(() =>
                 eVoucher.ReturnPayment(5m, order.Id, payment.Type.Id, payment.Id, null, null, printer, host.ViewManager, context)).Message);
+            // Deleting it with no voucher stored runs no storno.
+            eVoucher.OnPaymentDeleting(order, payment, null, host, printer, host.ViewManager, context);
             Assert.Null(context.CustomData);
             Assert.Empty(printer.Printed);
             Assert.DoesNotContain(host.Log.Lines, l => l.Text.StartsWith("StornoBPE "));

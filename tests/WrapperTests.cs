@@ -81,6 +81,7 @@ public class WrapperTests
 
         var declined = wrapper.PaymentBPE(0m, id);
         Assert.Equal((EnumTransactionResult.KO, 0, 0m), (declined.TransactionResult, declined.Count, declined.Value));
+        Assert.Equal(24m, PluginHelpers.GetEVoucherAmount("102|3|800|"));
     }
 
     [Fact]
