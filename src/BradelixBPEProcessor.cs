@@ -102,11 +102,11 @@ internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
             }
             // Stores one voucher record holding the count, issuer, value and transaction id;
             // ReturnPayment later reads this transaction id to run the storno.
-            var context1 = JsonConvert.SerializeObject(new List<VoucherContext>() { new VoucherContext(){GuestId = paymentItem.GuestId, Count = payResult.Count, EmitentCode = payResult.IssuerDescription.ToString(), Value = payResult.Value,TransactionId = payResult.TransactionId} });
-            PluginContext.Log.Debug(context1);
-            context.SetCustomData(context1);
+            var customData = JsonConvert.SerializeObject(new List<VoucherContext>() { new VoucherContext(){GuestId = paymentItem.GuestId, Count = payResult.Count, EmitentCode = payResult.IssuerDescription.ToString(), Value = payResult.Value,TransactionId = payResult.TransactionId} });
+            PluginContext.Log.Debug(customData);
+            context.SetCustomData(customData);
             var editSession = operationService.CreateEditSession(); 
-            editSession.ChangePaymentItemCustomData(context1, paymentItem, operationService.GetOrderById(order.Id));
+            editSession.ChangePaymentItemCustomData(customData, paymentItem, operationService.GetOrderById(order.Id));
             // The same approved value is passed for all three sum arguments, so if the terminal
             // approves 12.50, the payment item becomes 12.50.
             editSession.ChangePaymentItemSum(payResult.Value, payResult.Value, payResult.Value, paymentItem, operationService.TryGetOrderById(order.Id));

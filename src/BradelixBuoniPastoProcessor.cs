@@ -90,9 +90,9 @@ internal sealed class BradelixBuoniPastoProcessor : IBasePaymentProcessor
                 vouchersCode = vouchersCode + voucher.CodeLine + " ";
             }
 
-            var context1 = JsonConvert.SerializeObject(voucherContexts);
-            PluginContext.Log.Debug(context1);
-            context.SetCustomData(context1);
+            var customData = JsonConvert.SerializeObject(voucherContexts);
+            PluginContext.Log.Debug(customData);
+            context.SetCustomData(customData);
 
             context.SetInfoForReports(vouchersCode , "");
         }

@@ -73,15 +73,15 @@ namespace Brarovo.Front.Api.SoltaRel {
         }
 
         public static decimal? ToDecimal(this string str) {
-            var CurrencySettings = PluginContext.Operations.GetHostRestaurant().Currency;
+            var currencySettings = PluginContext.Operations.GetHostRestaurant().Currency;
             decimal? result = null;
             // The divisor is 10 raised to the host currency's decimal-digit count, so with 2
             // digits the string "1234" becomes 12.34 and with 0 digits it stays 1234.
-            var divider = (int)(Math.Pow(10, CurrencySettings.FormatInfo.NumberDecimalDigits));
+            var divider = (int)(Math.Pow(10, currencySettings.FormatInfo.NumberDecimalDigits));
             // The value must be a plain integer in invariant culture; a decimal point, a thousands
             // separator, null or an empty string gives null instead of a partial value.
             if (decimal.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out var val))
-                result = decimal.Round(val / divider, CurrencySettings.FormatInfo.NumberDecimalDigits, MidpointRounding.ToEven);
+                result = decimal.Round(val / divider, currencySettings.FormatInfo.NumberDecimalDigits, MidpointRounding.ToEven);
             return result;
         }
 

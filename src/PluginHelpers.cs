@@ -95,13 +95,13 @@ namespace Brarovo.Front.Api.SoltaRel
 
         internal static IProduct GetAdditionalDishToMealVoucher()
         {
-            var specailProduct =
+            var specialProduct =
                 PluginContext.Operations.GetActiveProducts().FirstOrDefault(prod =>
                     prod.CanSetOpenPrice && prod.Number.Equals(Default.ProductNumber) &&
                     prod.Type == ProductType.Dish);
             // This throws when no active dish exists with an open price and the configured product
             // number. Every caller that looks up the balancing dish depends on this.
-            return specailProduct ?? throw new Exception(Language.SpecialDishNotConfiguredOperationHalted);
+            return specialProduct ?? throw new Exception(Language.SpecialDishNotConfiguredOperationHalted);
         }
 
         internal static bool CheckBillStatus(Guid orderId)
@@ -380,15 +380,15 @@ namespace Brarovo.Front.Api.SoltaRel
             var order = operationService.GetOrderById(orderId);
             // Only payments of the voucher payment type are excluded, so every other payment type
             // counts as already covering part of the bill.
-            var sumaAfterEnd = (order.Payments?.Where(p =>
+            var otherPaymentsSum = (order.Payments?.Where(p =>
                 p.Type.Id != BradelixBuoniPastoProcessor.PaymentType?.Id
                 ).Sum(s => s.Sum)) ?? default(decimal);
-            PluginContext.Log.Debug($"RecalculateAddons :: Sum of other payments {sumaAfterEnd}");
+            PluginContext.Log.Debug($"RecalculateAddons :: Sum of other payments {otherPaymentsSum}");
             // The balancing amount is the voucher total minus the part of the bill that other
             // payment types leave unpaid. For example, with ResultSum 30, other payments 10 and
             // vouchers 25, the change is 25 - (30 - 10) = 5, so a balancing dish priced 5 is
             // added. Zero or a negative result adds nothing.
-            var change = (vouchers?.Sum(s => s.Value) ?? default(decimal)) - (order.ResultSum - sumaAfterEnd);
+            var change = (vouchers?.Sum(s => s.Value) ?? default(decimal)) - (order.ResultSum - otherPaymentsSum);
             if (change > 0)
             {
                 PluginContext.Log.Debug($"RecalculateAddons ::  Found change {change}. Adding additional product ");
@@ -445,15 +445,15 @@ namespace Brarovo.Front.Api.SoltaRel
             }
 
             var order = operationService.GetOrderById(orderId);
-            var sumaAfterEnd = (order.Payments?.Where(p =>
+            var otherPaymentsSum = (order.Payments?.Where(p =>
                 p.Type.Id != BradelixBPEProcessor.PaymentType?.Id
                 ).Sum(s => s.Sum)) ?? default(decimal);
-            PluginContext.Log.Debug($"RecalculateAddons :: Sum of other payments {sumaAfterEnd}");
+            PluginContext.Log.Debug($"RecalculateAddons :: Sum of other payments {otherPaymentsSum}");
             // This overload works like the one above, but the covered amount comes from the
             // caller's sum instead of the stored vouchers. The payments excluded here are those of
             // BradelixBPEProcessor's payment type. With sum 12, ResultSum 20 and other payments
             // 10, the change is 12 - (20 - 10) = 2.
-            var change = sum - (order.ResultSum - sumaAfterEnd);
+            var change = sum - (order.ResultSum - otherPaymentsSum);
             if (change > 0)
             {
                 PluginContext.Log.Debug($"RecalculateAddons ::  Found change {change}. Adding additional product ");
@@ -512,7 +512,7 @@ namespace Brarovo.Front.Api.SoltaRel
             return true;
         }
 
-        internal static void ReturnAllVouchersInOrder(this ArgWrapper Wrapper, Guid orderId,
+        internal static void ReturnAllVouchersInOrder(this ArgWrapper wrapper, Guid orderId,
             IOperationService os, IViewManager viewManager, string paymentName, bool? woPaymentItemId = null)
         {
             PluginContext.Log.Info($"ReturnAllVouchersInOrder :: Order {orderId} prepare to remove from db.");
@@ -524,14 +524,14 @@ namespace Brarovo.Front.Api.SoltaRel
                 {
                     // Each stored voucher is refunded with its own transaction id, against the
                     // order number.
-                    var r = Wrapper.RefundVoucher(voucher.CodeLine, voucher.TransactionId, os.TryGetOrderById(orderId).Number);
+                    var refundResult = wrapper.RefundVoucher(voucher.CodeLine, voucher.TransactionId, os.TryGetOrderById(orderId).Number);
                     // Only vouchers whose refund succeeds are removed from storage.
-                    if (CheckVoucherOperation(r, paymentName, os))
+                    if (CheckVoucherOperation(refundResult, paymentName, os))
                     {
                         // The code line is copied onto the result so that storage can find which
                         // voucher to delete.
-                        r.CodeLine = voucher.CodeLine;
-                        OrdersStorage?.DeleteVoucherFromOrder(orderId, r);
+                        refundResult.CodeLine = voucher.CodeLine;
+                        OrdersStorage?.DeleteVoucherFromOrder(orderId, refundResult);
                         PluginContext.Operations.AddNotificationMessage(string.Format(Language.ReturnAllVouchersInOrder_VoucherRemovedSuccessful, voucher.CodeLine), 
                             paymentName, TimeSpan.FromSeconds(20));
                         PluginContext.Log.Info($@"Voucher {voucher.CodeLine} has been removed from {orderId}.");
@@ -570,15 +570,15 @@ namespace Brarovo.Front.Api.SoltaRel
         /// </summary>
         internal static int GetEVoucherCount(string data)
         {
-            var vaucherCount = 0;
+            var voucherCount = 0;
             // The count is the first field after the skipped one. For "x|2|5.29" this gives 2. It
             // is 0 when there is no such field or it does not parse.
             var vs = data.Split('|').Skip(1).ToArray();
             if (vs.Length > 0)
             {
-                int.TryParse(vs[0], out vaucherCount);
+                int.TryParse(vs[0], out voucherCount);
             }
-            return vaucherCount;
+            return voucherCount;
         }
 
         internal static List<VoucherContext> GetVoucherResult(IPaymentDataContext context)

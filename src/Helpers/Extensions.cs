@@ -109,16 +109,16 @@ internal static class Extensions
         decimal? result = null;
         // Math.Pow returns a double, cast to int; the ratio is 10 to the power of the digit count.
         int ratio = (int)Math.Pow(10.0, currencySettings.FormatInfo.NumberDecimalDigits);
-        if (Decimal.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out decimal decim))
-            result = decimal.Round(decim / ratio, currencySettings.FormatInfo.NumberDecimalDigits, MidpointRounding.ToEven);
+        if (Decimal.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out decimal value))
+            result = decimal.Round(value / ratio, currencySettings.FormatInfo.NumberDecimalDigits, MidpointRounding.ToEven);
         return result;
     }
 
     internal static int? ToInt(this string str)
     {
         int? result = null;
-        if (int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int Int))
-            result = Int;
+        if (int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int value))
+            result = value;
         return result;
     }
     

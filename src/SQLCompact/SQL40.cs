@@ -19,8 +19,8 @@ namespace SQLCompact
 		{
 			try
 			{
-				const string invariant      = "Microsoft SQL Server Compact Data Provider 4.0";
-				const string line           = "System.Data.SqlServerCe.3.5";
+				const string name           = "Microsoft SQL Server Compact Data Provider 4.0";
+				const string invariantName  = "System.Data.SqlServerCe.3.5";
 				const string description    = ".NET Framework Data Provider for Microsoft SQL Server Compact";
 				const string assemblyName   = "System.Data.SqlServerCe.SqlCeProviderFactory, System.Data.SqlServerCe, Version=4.0.0.0, Culture=neutral, PublicKeyToken=89845dcd8080cc91";
 				var          dsc            = ConfigurationManager.GetSection("system.data") as DataSet;
@@ -29,7 +29,7 @@ namespace SQLCompact
 					DataTable dt = dsc.Tables[0];
 					foreach (DataRow dr in dt.Rows)
 					{
-						if ((dr["InvariantName"] as string) == line)
+						if ((dr["InvariantName"] as string) == invariantName)
 						{
 							// Any existing row with this invariant name is removed before
 							// re-adding. The break is required because the row collection cannot
@@ -41,9 +41,9 @@ namespace SQLCompact
 
 					// Values go in the table's column order: name, description, invariant name,
 					// assembly-qualified type.
-					dt.Rows.Add(invariant, description, line, assemblyName);
+					dt.Rows.Add(name, description, invariantName, assemblyName);
 				}
-				PluginContext.Log.Info(invariant + " connected");
+				PluginContext.Log.Info(name + " connected");
 			}
 			catch (ConstraintException)
 			{

@@ -24,7 +24,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
          private static readonly string dbName = $"counter_{PluginHelpers.VersionDB}.sdf";
         private static readonly object _lock = new object();
 
-        private readonly object lockShiftControlDBContext = new object();
+        private readonly object databaseLock = new object();
         
         public BradelixCounter(string connection) : base(connection, mappingSource)
         {
@@ -159,12 +159,12 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
             ExecuteDatabaseOperation(
                 () =>
                 {
-                    var count = _instance?.Counter;
-                    if (count != null)
+                    var counters = _instance?.Counter;
+                    if (counters != null)
                     {
                         // Every row is deleted and then Increase reinserts 1, so after a reset the
                         // current value is 1, never 0.
-                        _instance?.Counter.DeleteAllOnSubmit(count);
+                        _instance?.Counter.DeleteAllOnSubmit(counters);
                         _instance?.SubmitChanges();
                         Increase();
                     }
@@ -180,7 +180,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             try
             {
-                lock (lockShiftControlDBContext)
+                lock (databaseLock)
                 {
                     return func.Invoke();
                 }
@@ -196,7 +196,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             try
             {
-                lock (lockShiftControlDBContext)
+                lock (databaseLock)
                 {
                     action.Invoke();
                 }

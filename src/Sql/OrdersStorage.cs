@@ -18,7 +18,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
     {
         private static ILog Log => PluginContext.Log;
         private static volatile OrdersStorage _instance;
-        private readonly object lockShiftControlDBContext = new object();
+        private readonly object databaseLock = new object();
         private static MappingSource mappingSource = new AttributeMappingSource();
         /// <summary>
         /// The file name carries VersionDB, so a different version opens a separate file and
@@ -213,11 +213,11 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         /// <summary>
         /// Удаление признака связи с ордером записи в БД
         /// </summary>
-        public void UpdateOrdersDeleteToOrder(Guid ToorderId) => ExecuteDatabaseOperation(() =>
+        public void UpdateOrdersDeleteToOrder(Guid toOrderId) => ExecuteDatabaseOperation(() =>
         {
-              // Only the first order that points to ToorderId is unlinked. Any further orders
+              // Only the first order that points to toOrderId is unlinked. Any further orders
               // pointing to the same id keep their link.
-              var order = _instance?.Orders.FirstOrDefault(o => o.ToOrderId == ToorderId);
+              var order = _instance?.Orders.FirstOrDefault(o => o.ToOrderId == toOrderId);
               if (order != null)
               {
                   order.ToOrderId = null;
@@ -233,8 +233,8 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             // True only when the order exists and is not yet linked to another order through
             // ToOrderId. An unknown orderId also yields false.
-            var orders = _instance?.Orders.FirstOrDefault(o => o.OrderId == orderId && o.ToOrderId == null);
-            return orders != null;
+            var order = _instance?.Orders.FirstOrDefault(o => o.OrderId == orderId && o.ToOrderId == null);
+            return order != null;
         });
 
 
@@ -245,20 +245,20 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             // Looks the id up as a link target. True means some other order already points to
             // orderId through ToOrderId.
-            var orders = _instance?.Orders.FirstOrDefault(o => o.ToOrderId == orderId);
-            return orders != null;
+            var order = _instance?.Orders.FirstOrDefault(o => o.ToOrderId == orderId);
+            return order != null;
         });
 
 
         /// <summary>
         /// Установка связи записи ордера с другим ордером
         /// </summary>
-        public void UpdateOrdersToOrder(Guid orderId, Guid ToorderId) => ExecuteDatabaseOperation(() =>
+        public void UpdateOrdersToOrder(Guid orderId, Guid toOrderId) => ExecuteDatabaseOperation(() =>
          {
              var order = _instance?.Orders.FirstOrDefault(o => o.OrderId == orderId);
              if (order != null)
              {
-                 order.ToOrderId = ToorderId;
+                 order.ToOrderId = toOrderId;
                  _instance?.SubmitChanges();
              }
          }
@@ -409,7 +409,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             try
             {
-                lock (lockShiftControlDBContext)
+                lock (databaseLock)
                 {
                     return func.Invoke();
                 }
@@ -428,7 +428,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         {
             try
             {
-                lock (lockShiftControlDBContext)
+                lock (databaseLock)
                 {
                     action.Invoke();
                 }

@@ -12,11 +12,11 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
     public
     class ArgWrapper
     {
-        private readonly argpay argpayClass;
+        private readonly argpay pinpad;
 
         public ArgWrapper()
         {
-            argpayClass = new argpayClass();
+            pinpad = new argpayClass();
         }
 
         public PayResult Pay(decimal sum)
@@ -24,7 +24,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             var result = string.Empty;
             // The terminal takes the amount in cents and the cast truncates, so 12.345 becomes
             // 1234, not 1235.
-            var ret = argpayClass.Pagamento(0, (int)(100 * sum), 0, ref result);
+            var ret = pinpad.Pagamento(0, (int)(100 * sum), 0, ref result);
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}", ret, result));
 
             return new PayResult(result, ret);
@@ -33,7 +33,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public ReturnPaymentResult ReturnPayment(decimal sum)
         {
             var result = string.Empty;
-            var ret = argpayClass.Storno(0, 0, (int)(100 * sum), ref result);
+            var ret = pinpad.Storno(0, 0, (int)(100 * sum), ref result);
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}",ret,result));
             return new ReturnPaymentResult(result,ret);
         }
@@ -41,7 +41,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public ReturnBalanceResult GetBalance()
         {
             var result = string.Empty;
-            var ret = argpayClass.RichiestaTotaliHost(0, 0, ref result);
+            var ret = pinpad.RichiestaTotaliHost(0, 0, ref result);
            
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}", ret, result));
             return new ReturnBalanceResult(result,ret);
@@ -50,7 +50,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public ReturnBalanceResult Reconciliation()
         {
             var result = string.Empty;
-            var ret = argpayClass.Chiusura(0, ref result);
+            var ret = pinpad.Chiusura(0, ref result);
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}",ret,result));
             return new ReturnBalanceResult(result, ret);
         }
@@ -63,9 +63,9 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             var currentCounter = PluginHelpers.BradelixCounter?.GetLast();
             // The device code is "00", then the shop code, then the counter padded to five digits,
             // so shop 123 with counter 42 gives "0012300042".
-            var flag =
+            var request =
                 $"COUP_CODE={couponCode}-PROG={currentCounter}-CASSA={Settings.Default.RUPP}-COD_DEV=00{Settings.Default.ShopCode}{currentCounter:00000}-COD_SCON={orderNumber}-RFU_1=-RFU_2=-";
-            PluginContext.Log.Debug(flag);
+            PluginContext.Log.Debug(request);
 
             int ret;
             // When this setting is exactly "1978" the terminal is never called and a canned
@@ -81,7 +81,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             }
             else
             {
-                ret = argpayClass.DematerializzazioneBP(ref flag, ref result);
+                ret = pinpad.DematerializzazioneBP(ref request, ref result);
             }
             
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}", ret, result));
@@ -99,9 +99,9 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             var currentCounter = PluginHelpers.BradelixCounter?.GetLast();
             // Here the device code is built from ShopCode and CashCounter, each formatted as
             // "00000", which differs from the layout used by PayVoucher.
-            var flag =
+            var request =
                 $"COUP_CODE={couponCode}-PROG={currentCounter}-CASSA={Settings.Default.RUPP}-COD_DEV={Settings.Default.ShopCode:00000}{Settings.Default.CashCounter:00000}-COD_SCON={orderNumber}-TRAN_ID={transId}-RFU_1=-RFU_2=-";
-            PluginContext.Log.Debug(flag);
+            PluginContext.Log.Debug(request);
 
             int ret;
             if (Settings.Default["DebugBradelix"].ToString().Equals("1978"))
@@ -113,7 +113,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             else
             {
 
-                ret = argpayClass.ReverseTransactionDBP(ref flag, ref result);
+                ret = pinpad.ReverseTransactionDBP(ref request, ref result);
             }
           
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}", ret, result));
@@ -129,7 +129,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         {
             var result = string.Empty;
             var rupp = Settings.Default.RUPP;
-            var ret = argpayClass.RiallineamentoDBP_V2(ref rupp, ref result);
+            var ret = pinpad.RiallineamentoDBP_V2(ref rupp, ref result);
             PluginContext.Log.Debug(string.Format("Result code: {0}\nResult string : {1}", ret, result));
             var output = new VoucherResult(result, ret);
 
@@ -143,12 +143,12 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             return output;
         }
 
-        private void ChangeCounter(VoucherResult voucherResult, int x)
+        private void ChangeCounter(VoucherResult voucherResult, int ret)
         {
 
             // The counter advances only when the return code is 1 and the reply parsed as OK;
             // every other outcome leaves it unchanged.
-            if (x == 1 && voucherResult != null && voucherResult.TransactionResult == EnumTransactionResult.OK)
+            if (ret == 1 && voucherResult != null && voucherResult.TransactionResult == EnumTransactionResult.OK)
             {
                 PluginHelpers.BradelixCounter?.Increase();
             }
@@ -161,12 +161,12 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
 
             // The transaction id is passed by reference, so the terminal can replace it, and the
             // returned value is what gets stored.
-            var flag = $"talrodex|{transactionId}";
+            var request = $"talrodex|{transactionId}";
             
-            PluginContext.Log.Debug(flag);
+            PluginContext.Log.Debug(request);
             // The amount is sent in cents and truncated, as in Pay.
-            return new EVoucherResult(argpayClass.PaymentBPE((int)(sum * 100), ref flag, ref result), result,
-                flag);
+            return new EVoucherResult(pinpad.PaymentBPE((int)(sum * 100), ref request, ref result), result,
+                request);
         }
         
         
@@ -176,32 +176,32 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             
             PluginContext.Log.Debug(transactionId);
 
-            return new EVoucherVoidResult(argpayClass.VoidBPE((int)(sum * 100), ref transactionId, ref result),
+            return new EVoucherVoidResult(pinpad.VoidBPE((int)(sum * 100), ref transactionId, ref result),
                 result, transactionId);
         }
 
         public void BalanceBPE()
         {
             var result = string.Empty;
-            argpayClass.BalanceBPE(ref result);
+            pinpad.BalanceBPE(ref result);
         }
 
         public void ChiusuraBPE()
         {
             var result = string.Empty;
-            argpayClass.ChiusuraBPE(ref result);
+            pinpad.ChiusuraBPE(ref result);
         }
 
         public void TotaliBPE()
         {
             var result = string.Empty;
-            argpayClass.TotaliBPE(ref result);
+            pinpad.TotaliBPE(ref result);
         }
 
         public void RistampaScontrinoBPE()
         {
             var result = string.Empty;
-            argpayClass.RiStampaScontrinoBPE(ref result);
+            pinpad.RiStampaScontrinoBPE(ref result);
         }
         
     }
@@ -233,17 +233,17 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public EVoucherResult(int ret, string resultString, string transactionId)
         {
             ReturnValue = ret;
-            var _result = resultString.Split(';');
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _result[0]);
+            var fields = resultString.Split(';');
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[0]);
             TransactionId = transactionId;
-            ResultCode = _result[0];
-            ResultDescription = _result[1];
-            BuonoUsed = _result[2];
-            Count = PluginHelpers.GetEVoucherCount(_result[2]);
-            Value = PluginHelpers.GetEVoucherAmount(_result[2]);
-            IssuerCode = _result[3];
-            IssuerDescription = (EnumIssuerCode)Enum.Parse(typeof(EnumIssuerCode), _result[3]);
-            var splitResult = _result[5].Split(new[] { "\n" }, StringSplitOptions.None);
+            ResultCode = fields[0];
+            ResultDescription = fields[1];
+            BuonoUsed = fields[2];
+            Count = PluginHelpers.GetEVoucherCount(fields[2]);
+            Value = PluginHelpers.GetEVoucherAmount(fields[2]);
+            IssuerCode = fields[3];
+            IssuerDescription = (EnumIssuerCode)Enum.Parse(typeof(EnumIssuerCode), fields[3]);
+            var splitResult = fields[5].Split(new[] { "\n" }, StringSplitOptions.None);
             // The PAN line is matched without regard to case, so "pan: 1234" and "PAN:1234" both
             // give "1234".
             var pan = splitResult.FirstOrDefault(x => x.ToUpper().StartsWith("PAN:"));
@@ -273,16 +273,16 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public EVoucherVoidResult(int ret, string resultString, string transactionId)
         {
             ReturnValue = ret;
-            var _result = resultString.Split(';');
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _result[0]);
+            var fields = resultString.Split(';');
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[0]);
             TransactionId = transactionId;
-            ResultCode = _result[0];
-            ResultDescription = _result[1];
-            Count = PluginHelpers.GetEVoucherCount(_result[2]);
-            Value = PluginHelpers.GetEVoucherAmount(_result[2]);
-            IssuerCode = _result[3];
-            IssuerDescription = (EnumIssuerCode)Enum.Parse(typeof(EnumIssuerCode), _result[3]);
-            ReceiptSlip = _result[5].Split(new[] { "\n" }, StringSplitOptions.None).ToList().SplitToPrint();
+            ResultCode = fields[0];
+            ResultDescription = fields[1];
+            Count = PluginHelpers.GetEVoucherCount(fields[2]);
+            Value = PluginHelpers.GetEVoucherAmount(fields[2]);
+            IssuerCode = fields[3];
+            IssuerDescription = (EnumIssuerCode)Enum.Parse(typeof(EnumIssuerCode), fields[3]);
+            ReceiptSlip = fields[5].Split(new[] { "\n" }, StringSplitOptions.None).ToList().SplitToPrint();
         }
     }
 
@@ -306,20 +306,20 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             ReturnValue = ret;
             // The reply is split on '-', so a field that itself contains a dash moves every later
             // field along. At least ten fields are needed.
-            var _result = resultString.Split('-');
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _result[0]);
-            ResultCode = _result[1];
-            ResultDescription = _result[2];
-            CodeLine = _result[3];
+            var fields = resultString.Split('-');
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[0]);
+            ResultCode = fields[1];
+            ResultDescription = fields[2];
+            CodeLine = fields[3];
             // Field 4 may be empty, as in the canned refund reply, which is why Value is nullable.
-            Value = _result[4].ToDecimal();
-            TipoBuono = _result[5];
-            TransactionId = _result[6];
-            RequireCommit = _result[7];
-            RFU1 = _result[8];
+            Value = fields[4].ToDecimal();
+            TipoBuono = fields[5];
+            TransactionId = fields[6];
+            RequireCommit = fields[7];
+            RFU1 = fields[8];
             if (isPayVoucher)
                 IssuerDesc = PluginHelpers.GetIssuerDescByCode(RFU1);
-            RFU2 = _result[9];
+            RFU2 = fields[9];
         }
     }
 
@@ -336,13 +336,13 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         {
             // The first line holds terminal id, ABI, amount, result and description, separated by
             // semicolons. The other lines form the slip.
-            var _parameters = list[0].Split(';').ToList();
+            var fields = list[0].Split(';').ToList();
 
-            TerminalID = _parameters[0];
-            ABI = _parameters[1];
-            Amount = _parameters[2].ToInt().GetValueOrDefault();
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _parameters[3]);
-            Description = _parameters[4];
+            TerminalID = fields[0];
+            ABI = fields[1];
+            Amount = fields[2].ToInt().GetValueOrDefault();
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[3]);
+            Description = fields[4];
             // This removes the header line from the caller's list, so the list left behind holds
             // only slip lines.
             list.Remove(list[0]);
@@ -356,23 +356,23 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public List<BalanceResult> BalanceResultList { get; set; }
 
 
-        public ReturnBalanceResult(string resultString, int _returnValue)
+        public ReturnBalanceResult(string resultString, int returnValue)
         {
-            ReturnValue = _returnValue;
+            ReturnValue = returnValue;
             BalanceResultList = new List<BalanceResult>();
 
             // Everything up to and including the first ';' is dropped. If the string has no ';',
             // IndexOf returns -1 and the whole string is kept.
             var lines = resultString.Substring(resultString.IndexOf(';')+1,resultString.Length- resultString.IndexOf(';')-1).Split('\n','\r').ToList();
             var list = new List<string>();
-            var ind = 0;
+            var emptyLines = 0;
             // A block is closed at its second empty line. The first empty line is added to the
             // list; the second is not.
             foreach (var line in lines)
             {
-                if (string.IsNullOrEmpty(line) && ind==1)
+                if (string.IsNullOrEmpty(line) && emptyLines==1)
                 {
-                    ind = 0;
+                    emptyLines = 0;
                     // Each block starts a new list, so every BalanceResult gets only its own lines.
                     BalanceResultList.Add(new BalanceResult(list));
                     list = new List<string>();
@@ -380,7 +380,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
                 else
                 {
                     if(string.IsNullOrEmpty(line))
-                      ind++;
+                      emptyLines++;
                     list.Add(line);
 
                 }
@@ -404,8 +404,8 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public ReturnPaymentResult(string resultString, int ret)
         {
             ReturnValue = ret;
-            var _parameters = resultString.Split(';');
-            var _parametersList = _parameters.ToList();
+            var fields = resultString.Split(';');
+            var _parametersList = fields.ToList();
             TerminalID = _parametersList[0];
             Amount = _parametersList[1].ToInt().GetValueOrDefault();
             TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _parametersList[2]);
@@ -415,8 +415,8 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             var pans = new List<string>();
             // On success the PAN is looked for in field 5; otherwise it is looked for in field 6.
             if (TransactionResult == EnumTransactionResult.OK)
-                pans.Add(_parameters[5]);
-            else pans.Add(_parameters[6]);
+                pans.Add(fields[5]);
+            else pans.Add(fields[6]);
             var pan = pans.FirstOrDefault(x => x.ToUpper().StartsWith("PAN"));
             if (pan != null)
                 PAN = pan.ToUpper().Replace("PAN", "").Trim();
@@ -441,16 +441,16 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         public PayResult(string resultString, int ret)
         {
             ReturnValue = ret;
-            var _parameters = resultString.Split(';');
-            var _parametersList = _parameters.ToList();
-            TerminalID = _parameters[0];
+            var fields = resultString.Split(';');
+            var _parametersList = fields.ToList();
+            TerminalID = fields[0];
             Amount = _parametersList[1].ToInt().GetValueOrDefault();
             TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _parametersList[2]);
             Description = _parametersList[3];
             AcquirerCode = _parametersList[4];
             // Only field 5 is checked for a PAN. When it does not start with "PAN", the PAN stays
             // null.
-            var pans = new List<string> { _parameters[5] };
+            var pans = new List<string> { fields[5] };
             var pan = pans.FirstOrDefault(x => x.ToUpper().StartsWith("PAN"));
             if (pan != null)
                 PAN = pan.ToUpper().Replace("PAN", "").Trim();
