@@ -15,7 +15,6 @@ using Brarovo.Front.Api.Data.Security;
 using Brarovo.Front.Api.Editors.Stubs;
 using Brarovo.Front.Api.UI;
 using Brarovo.Front.Api.SoltaRel.Properties;
-using IBasePaymentProcessor = Brarovo.Front.Api.SoltaRel.IBasePaymentProcessor;
 
 namespace Brarovo.Front.Api.SoltaRel
 {
@@ -32,8 +31,8 @@ internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
     public static IPaymentType PaymentType => PluginContext.Operations.GetPaymentTypes()
         .LastOrDefault(pType => pType.Kind == PaymentTypeKind.BonusCard && PluginContext.Operations.GetPaymentSystemKey(pType) == key);
 
-    public static string name = $"Bradelix EVoucher";
-    private static readonly string key = $"BradelixEVoucher";
+    public static string name = "Bradelix EVoucher";
+    private static readonly string key = "BradelixEVoucher";
     private readonly System.Reactive.Disposables.CompositeDisposable _subscriptions;
 
     public BradelixBPEProcessor()

@@ -16,7 +16,6 @@ using Brarovo.Front.Api.Data.Security;
 using Brarovo.Front.Api.Editors.Stubs;
 using Brarovo.Front.Api.UI;
 using Brarovo.Front.Api.SoltaRel.Properties;
-using IBasePaymentProcessor = Brarovo.Front.Api.SoltaRel.IBasePaymentProcessor;
 
 namespace Brarovo.Front.Api.SoltaRel
 {
@@ -28,8 +27,8 @@ internal sealed class BradelixBuoniPastoProcessor : IBasePaymentProcessor
 {
     public static IPaymentType PaymentType => PluginContext.Operations.GetPaymentTypes()
         .LastOrDefault(pType => pType.Kind == PaymentTypeKind.BonusCard && PluginContext.Operations.GetPaymentSystemKey(pType) == key);
-    public static string name = $"Bradelix Voucher";
-    private static readonly string key = $"BradelixVoucher";
+    public static string name = "Bradelix Voucher";
+    private static readonly string key = "BradelixVoucher";
     private readonly System.Reactive.Disposables.CompositeDisposable _subscriptions;
 
     public BradelixBuoniPastoProcessor()

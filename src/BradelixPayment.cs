@@ -45,7 +45,7 @@ namespace Brarovo.Front.Api.SoltaRel
         {
             // The setting is compared by value, so the warning appears only when it holds exactly
             // that string.
-            if (Settings.Default["DebugBradelix"].Equals("1978"))
+            if (Settings.Default.DebugBradelix == "1978")
             {
                 PluginContext.Log.Warn("Started in NON-PINPAD MODE");
                 PluginContext.Operations.AddWarningMessage("Started in NON-PINPAD MODE", "BRADELIX");
@@ -106,10 +106,9 @@ namespace Brarovo.Front.Api.SoltaRel
                 
                 PluginContext.Log.Info($"{BradelixBPEProcessor.name} registred successful.");
 
-                // Item2 of the returned tuple is the disposable that removes the button. The long
-                // string is the button's vector icon path.
+                // Item2 of the returned tuple is the disposable that removes the button.
                 subscriptions.Add(PluginContext.Operations.AddButtonToPaymentScreen(bradelixVoucher.PaymentSystemName, false, true,
-                    x => AddButtonToPaymentScreen(x), "M252.885 30.173 C 207.704 42.304,170.730 52.817,170.719 53.535 C 170.709 54.253,178.258 57.005,187.495 59.650 C 256.416 79.389,311.036 133.140,333.996 203.822 C 337.866 215.732,341.641 223.758,342.386 221.656 C 349.512 201.558,387.261 56.598,387.261 49.331 C 387.261 28.742,365.022 7.341,344.185 7.880 C 339.151 8.010,298.066 18.042,252.885 30.173 M81.769 80.224 C 38.655 89.983,21.795 112.742,35.977 142.039 C 42.334 155.170,55.699 164.840,70.064 166.704 C 81.715 168.216,250.999 123.025,250.745 118.471 C 250.478 113.682,210.421 91.612,189.908 84.952 C 164.159 76.592,108.556 74.162,81.769 80.224 M254.976 228.662 C 242.014 274.554,230.874 314.052,230.222 316.435 C 226.597 329.676,241.990 355.432,257.326 361.784 C 328.890 391.427,352.246 251.094,291.143 158.599 C 286.283 151.242,281.460 145.223,280.426 145.223 C 279.391 145.223,267.939 182.771,254.976 228.662").Item2);
+                    x => AddButtonToPaymentScreen(x), PluginHelpers.BradelixIcon).Item2);
 
                 subscriptions.Add(PluginContext.Notifications.NavigatingToPaymentScreen.Subscribe(
                     NavigatingToPaymentScreenSubscribe));
@@ -164,10 +163,8 @@ namespace Brarovo.Front.Api.SoltaRel
                 culture = s.Culture;
                 uiCulture = s.UICulture;
             }
-            // The chained assignment sets UI culture to culture for a moment; the next line then
-            // sets it to uiCulture. The Default* properties make threads created later inherit the
-            // same cultures.
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
+            // The Default* properties make threads created later inherit the same cultures.
+            Thread.CurrentThread.CurrentCulture = culture;
             Thread.CurrentThread.CurrentUICulture = uiCulture;
             CultureInfo.DefaultThreadCurrentCulture = culture;
             CultureInfo.DefaultThreadCurrentUICulture = uiCulture;
@@ -241,8 +238,7 @@ namespace Brarovo.Front.Api.SoltaRel
                             if (string.IsNullOrEmpty(voucher))
                             {
                                 x.Item3.ShowErrorPopup(bradelixVoucher?.PaymentSystemName + "\n" +
-                                                       string.Format(
-                                                           Language.AddButtonToPaymentScreen_VoucherNotEntered));
+                                                       Language.AddButtonToPaymentScreen_VoucherNotEntered);
                             }
                             else
                             {
@@ -335,7 +331,7 @@ namespace Brarovo.Front.Api.SoltaRel
                             // An unknown menu id returns at once, so neither the recalculation nor
                             // the final FixAllPaymentByVoucher runs.
                             x.Item3.ShowErrorPopup(bradelixVoucher?.PaymentSystemName + "\n" +
-                                                   string.Format(Language.AddButtonToPaymentScreen_WrongChoice));
+                                                   Language.AddButtonToPaymentScreen_WrongChoice);
                             return;
                     }
 

@@ -11,7 +11,6 @@ using Brarovo.Front.Api.Editors;
 using Brarovo.Front.Api.Data.Organization;
 using Brarovo.Front.Api.Data.Security;
 using Brarovo.Front.Api.UI;
-using IBasePaymentProcessor = Brarovo.Front.Api.SoltaRel.IBasePaymentProcessor;
 
 namespace Brarovo.Front.Api.SoltaRel
 {
@@ -24,8 +23,8 @@ namespace Brarovo.Front.Api.SoltaRel
     public static IPaymentType PaymentType => PluginContext.Operations.GetPaymentTypes()
         .LastOrDefault(pType => pType.Kind == PaymentTypeKind.BonusCard && PluginContext.Operations.GetPaymentSystemKey(pType) == key);
 
-    public static string name = $"Bradelix Payment";
-    private static readonly string key = $"BradelixPayment";
+    public static string name = "Bradelix Payment";
+    private static readonly string key = "BradelixPayment";
 
     public BradelixPaymentProcessor()
     {

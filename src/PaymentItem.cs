@@ -2,24 +2,21 @@ namespace Brarovo.Front.Api.SoltaRel
 {
     public class PaymentItem
     {
-        /// <summary>
-        /// new decimal() is zero, new bool() is false and new Guid() is Guid.Empty.
-        /// </summary>
-        public decimal Sum { get; set; } = new decimal();
+        public decimal Sum { get; set; }
 
-        public Brarovo.Front.Api.Data.Orders.PaymentStatus Status { get; set; } = new Brarovo.Front.Api.Data.Orders.PaymentStatus();
+        public Brarovo.Front.Api.Data.Orders.PaymentStatus Status { get; set; }
 
-        public bool IsPreliminary { get; set; } = new bool();
+        public bool IsPreliminary { get; set; }
 
-        public bool IsExternal { get; set; } = new bool();
+        public bool IsExternal { get; set; }
 
-        public bool IsFiscalizedExternally { get; set; } = new bool();
+        public bool IsFiscalizedExternally { get; set; }
 
-        public bool IsProcessedExternally { get; set; } = new bool();
+        public bool IsProcessedExternally { get; set; }
 
-        public bool IsPrepay { get; set; } = new bool();
+        public bool IsPrepay { get; set; }
 
-        public System.Guid Id { get; set; } = new System.Guid();
+        public System.Guid Id { get; set; }
 
         /// <summary>
         /// Copies one point-of-sale payment record field by field. A null item leaves every

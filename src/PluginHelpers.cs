@@ -114,10 +114,9 @@ namespace Brarovo.Front.Api.SoltaRel
             {
                 foreach (var el in PluginContext.Operations.GetOrderById(orderId).Items)
                 {
-                    if (el is IOrderProductItem)
+                    if (el is IOrderProductItem item)
                     {
-                        var item = el as IOrderProductItem;
-                        if (item != null && item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
+                        if (item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
                         {
                             result = true;
                             break;
@@ -170,7 +169,7 @@ namespace Brarovo.Front.Api.SoltaRel
                 printer = PluginContext.Operations.TryGetReceiptChequePrinter();
             if (printer == null)
             {
-                PluginContext.Log.Error($"Printer not configured.");
+                PluginContext.Log.Error("Printer not configured.");
                 return;
             }
             var order = PluginContext.Operations.TryGetOrderById(orderId);
@@ -198,8 +197,6 @@ namespace Brarovo.Front.Api.SoltaRel
                     .AddMinutes(59)
                     .AddSeconds(59);
 
-                var guid = orderId;
-
                 // A failure while building the template lines is swallowed. The header part of the
                 // slip still prints.
                 try
@@ -220,7 +217,7 @@ namespace Brarovo.Front.Api.SoltaRel
                             {
                                 if (Default.EnablePrintQRCode)
                                 {
-                                    markup.Add(new XElement("qrcode", guid));
+                                    markup.Add(new XElement("qrcode", orderId));
                                 }
                             }
                             else markup.Add(new XElement("left", str));
@@ -238,7 +235,7 @@ namespace Brarovo.Front.Api.SoltaRel
                 }
                 else
                 {
-                    PluginContext.Log.Error($"Printer not configured.");
+                    PluginContext.Log.Error("Printer not configured.");
                 }
             }
         }
@@ -295,10 +292,9 @@ namespace Brarovo.Front.Api.SoltaRel
             // Each balancing dish found gets its own edit session and is submitted on its own.
             foreach (var e in order.Items)
             {
-                if (e is IOrderProductItem)
+                if (e is IOrderProductItem item)
                 {
-                    var item = e as IOrderProductItem;
-                    if (item != null && item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
+                    if (item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
                     {
                         var es = operationService.CreateEditSession();
                         PluginContext.Log.Debug($"RemoveAddons :: Find {item.Product.Name}");
@@ -342,10 +338,9 @@ namespace Brarovo.Front.Api.SoltaRel
             // dish would stack on the first.
             foreach (var e in operationService.GetOrderById(orderId).Items)
             {
-                if (e is IOrderProductItem)
+                if (e is IOrderProductItem item)
                 {
-                    var item = e as IOrderProductItem;
-                    if (item?.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
+                    if (item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
                     {
                         var es = operationService.CreateEditSession();
                         PluginContext.Log.Debug($"RecalculateAddons :: Find {item.Product.Name}");
@@ -411,10 +406,9 @@ namespace Brarovo.Front.Api.SoltaRel
         {
             foreach (var e in operationService.GetOrderById(orderId).Items)
             {
-                if (e is IOrderProductItem)
+                if (e is IOrderProductItem item)
                 {
-                    var item = e as IOrderProductItem;
-                    if (item?.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
+                    if (item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
                     {
                         var es = operationService.CreateEditSession();
                         PluginContext.Log.Debug($"RecalculateAddons :: Find {item.Product.Name}");
@@ -494,7 +488,7 @@ namespace Brarovo.Front.Api.SoltaRel
 
             // A ReturnValue of 0 from the pinpad counts as a failed operation even when a result
             // object was returned.
-            if (voucherResult != null && voucherResult.ReturnValue == 0)
+            if (voucherResult.ReturnValue == 0)
             {
                 os.AddErrorMessage(Language.OperationNotCompletedOnPinpadNoData, paymentName, TimeSpan.FromSeconds(20));
                 PluginContext.Log.Error(Language.OperationNotCompletedOnPinpad);
@@ -503,7 +497,7 @@ namespace Brarovo.Front.Api.SoltaRel
 
             // A KO transaction shows the host's result code and description both on screen and in
             // the log.
-            if (voucherResult?.TransactionResult == EnumTransactionResult.KO)
+            if (voucherResult.TransactionResult == EnumTransactionResult.KO)
             {
                 os.AddErrorMessage(string.Format(Language.OperationNotCompletedHostAnswerCodeDescription, voucherResult.TransactionResult, voucherResult.ResultCode, voucherResult.ResultDescription), paymentName, TimeSpan.FromSeconds(20));
                 PluginContext.Log.Error(string.Format(Language.OperationNotCompletedHostAnswerCodeDescription, voucherResult.TransactionResult, voucherResult.ResultCode, voucherResult.ResultDescription));
@@ -560,7 +554,7 @@ namespace Brarovo.Front.Api.SoltaRel
             for (int i = 0; i + 1 < amounts.Length; i++)
             {
                 if ((i & 1) == 0)
-                    amount += (decimal)amounts[i].ToInt().GetValueOrDefault() * amounts[i + 1].ToDecimal().GetValueOrDefault(decimal.Zero);
+                    amount += amounts[i].ToInt().GetValueOrDefault() * amounts[i + 1].ToDecimal().GetValueOrDefault(decimal.Zero);
             }
             return amount;
         }
@@ -623,10 +617,9 @@ namespace Brarovo.Front.Api.SoltaRel
                         }
                         foreach (var e in order.Items)
                         {
-                            if (e is IOrderProductItem)
+                            if (e is IOrderProductItem item)
                             {
-                                var item = e as IOrderProductItem;
-                                if (item?.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
+                                if (item.Product.Id == GetAdditionalDishToMealVoucher().Id && !item.Deleted)
                                 {
                                     result -= item.ResultSum;
                                 }

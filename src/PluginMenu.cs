@@ -38,10 +38,10 @@ namespace Brarovo.Front.Api.SoltaRel
         return new List<PluginMenu>
         {
             // Screen
-            new PluginMenu(10001, Language.GetBalance),
-            new PluginMenu(10002, Language.Reconciliation),
-            new PluginMenu(10003, Language.ResetOperationNumber),
-            new PluginMenu(10004, Language.PrintLastTicket),
+            new PluginMenu((int)MenuCard.Balance, Language.GetBalance),
+            new PluginMenu((int)MenuCard.DailyClosing, Language.Reconciliation),
+            new PluginMenu((int)MenuCard.ResetCounter, Language.ResetOperationNumber),
+            new PluginMenu((int)MenuCard.ReprintDiscount, Language.PrintLastTicket),
         };
     }
 
@@ -50,9 +50,9 @@ namespace Brarovo.Front.Api.SoltaRel
     /// </summary>
     public static List<PluginMenu> VoucherMenuList => new List<PluginMenu>
     {
-        new PluginMenu(20001,Language.PluginMenu_AddVoucher),
-        new PluginMenu(20002,Language.PluginMenu_DeleteVoucher),
-        new PluginMenu(20003,Language.PluginMenu_Continue),
+        new PluginMenu((int)MenuCard.VoucherAdd, Language.PluginMenu_AddVoucher),
+        new PluginMenu((int)MenuCard.VoucherReturn, Language.PluginMenu_DeleteVoucher),
+        new PluginMenu((int)MenuCard.VoucherSkip, Language.PluginMenu_Continue),
     };
 }
 }

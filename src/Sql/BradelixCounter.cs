@@ -71,7 +71,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
 
         public static void CreateDB()
         {
-            var databaseFolderFullPath = Path.Combine(SQLCompact.SQL40.EnsureStoragePath( PluginContext.Integration.GetDataStorageDirectoryPath()));
+            var databaseFolderFullPath = SQLCompact.SQL40.EnsureStoragePath( PluginContext.Integration.GetDataStorageDirectoryPath());
             Directory.CreateDirectory(databaseFolderFullPath);
             DatabaseFileFullPath = Path.Combine(databaseFolderFullPath, dbName);
 

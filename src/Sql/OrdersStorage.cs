@@ -75,7 +75,7 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
         /// </summary>
         public static void CreateDB()
         {
-            var path = Path.Combine(SQLCompact.SQL40.EnsureStoragePath(PluginContext.Integration.GetDataStorageDirectoryPath()));
+            var path = SQLCompact.SQL40.EnsureStoragePath(PluginContext.Integration.GetDataStorageDirectoryPath());
 
             Directory.CreateDirectory(path);
 
@@ -376,16 +376,16 @@ namespace Brarovo.Front.Api.SoltaRel.Sql
             {
                 if (woPaymentItemId.Value)
                 {
-                    result = _instance?.Vouchers.Cast<Vouchers>().Where(x => x.Orders.OrderId == orderId && x.PaymentItemId == null).ToList();
+                    result = _instance?.Vouchers.Where(x => x.Orders.OrderId == orderId && x.PaymentItemId == null).ToList();
                 }
                 else
                 {                   
-                    result = _instance?.Vouchers.Cast<Vouchers>().Where(x => x.Orders.OrderId == orderId && x.PaymentItemId != null).ToList();
+                    result = _instance?.Vouchers.Where(x => x.Orders.OrderId == orderId && x.PaymentItemId != null).ToList();
                 }
             }
             else
             {
-                result = _instance?.Vouchers.Cast<Vouchers>().Where(x => x.Orders.OrderId == orderId).ToList();
+                result = _instance?.Vouchers.Where(x => x.Orders.OrderId == orderId).ToList();
             }
 
             if (paymentItemId != null)

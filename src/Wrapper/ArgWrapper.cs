@@ -9,8 +9,7 @@ using Brarovo.Front.Api.Data.Cheques;
 
 namespace Brarovo.Front.Api.SoltaRel.Wrapper
 {
-    public
-    class ArgWrapper
+    public class ArgWrapper
     {
         private readonly argpay pinpad;
 
@@ -70,7 +69,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             int ret;
             // When this setting is exactly "1978" the terminal is never called and a canned
             // successful reply is built instead; that reply still advances the real counter.
-            if (Settings.Default["DebugBradelix"].ToString().Equals("1978"))
+            if (Settings.Default.DebugBradelix == "1978")
             {
                 ret = 1;
                 var rnd = new Random().Next(250, 1000);
@@ -104,7 +103,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
             PluginContext.Log.Debug(request);
 
             int ret;
-            if (Settings.Default["DebugBradelix"].ToString().Equals("1978"))
+            if (Settings.Default.DebugBradelix == "1978")
             {
                 ret = 1;
                 var date = DateTime.Now.ToString("yyyyMMddHHmmssfff");
@@ -135,7 +134,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
 
             // The counter is reset only when both the return code is 1 and the parsed result is
             // OK.
-            if (ret == 1 && output != null && output.TransactionResult == EnumTransactionResult.OK)
+            if (ret == 1 && output.TransactionResult == EnumTransactionResult.OK)
             {
                 PluginHelpers.BradelixCounter?.ResetCounter();
             }
@@ -363,7 +362,7 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
 
             // Everything up to and including the first ';' is dropped. If the string has no ';',
             // IndexOf returns -1 and the whole string is kept.
-            var lines = resultString.Substring(resultString.IndexOf(';')+1,resultString.Length- resultString.IndexOf(';')-1).Split('\n','\r').ToList();
+            var lines = resultString.Substring(resultString.IndexOf(';')+1).Split('\n','\r').ToList();
             var list = new List<string>();
             var emptyLines = 0;
             // A block is closed at its second empty line. The first empty line is added to the
@@ -405,24 +404,19 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         {
             ReturnValue = ret;
             var fields = resultString.Split(';');
-            var _parametersList = fields.ToList();
-            TerminalID = _parametersList[0];
-            Amount = _parametersList[1].ToInt().GetValueOrDefault();
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _parametersList[2]);
-            Description = _parametersList[3];
-            AcquirerCode = _parametersList[4];
-            EmptyField = _parametersList[5];
-            var pans = new List<string>();
+            TerminalID = fields[0];
+            Amount = fields[1].ToInt().GetValueOrDefault();
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[2]);
+            Description = fields[3];
+            AcquirerCode = fields[4];
+            EmptyField = fields[5];
             // On success the PAN is looked for in field 5; otherwise it is looked for in field 6.
-            if (TransactionResult == EnumTransactionResult.OK)
-                pans.Add(fields[5]);
-            else pans.Add(fields[6]);
-            var pan = pans.FirstOrDefault(x => x.ToUpper().StartsWith("PAN"));
-            if (pan != null)
+            var pan = TransactionResult == EnumTransactionResult.OK ? fields[5] : fields[6];
+            if (pan.ToUpper().StartsWith("PAN"))
                 PAN = pan.ToUpper().Replace("PAN", "").Trim();
             // The receipt is everything after the last ';'. Both "\r" and "\n" split it, so "\r\n"
             // leaves empty lines between entries.
-            var receiptString = resultString.Substring(resultString.LastIndexOf(';')+1, resultString.Length-resultString.LastIndexOf(';')-1);
+            var receiptString = resultString.Substring(resultString.LastIndexOf(';')+1);
             ReceiptSlip = receiptString.Split(new []{ "\r","\n"} , StringSplitOptions.None).ToList().SplitToPrint();
         }
     }
@@ -442,20 +436,17 @@ namespace Brarovo.Front.Api.SoltaRel.Wrapper
         {
             ReturnValue = ret;
             var fields = resultString.Split(';');
-            var _parametersList = fields.ToList();
             TerminalID = fields[0];
-            Amount = _parametersList[1].ToInt().GetValueOrDefault();
-            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), _parametersList[2]);
-            Description = _parametersList[3];
-            AcquirerCode = _parametersList[4];
+            Amount = fields[1].ToInt().GetValueOrDefault();
+            TransactionResult = (EnumTransactionResult)Enum.Parse(typeof(EnumTransactionResult), fields[2]);
+            Description = fields[3];
+            AcquirerCode = fields[4];
             // Only field 5 is checked for a PAN. When it does not start with "PAN", the PAN stays
             // null.
-            var pans = new List<string> { fields[5] };
-            var pan = pans.FirstOrDefault(x => x.ToUpper().StartsWith("PAN"));
-            if (pan != null)
+            var pan = fields[5];
+            if (pan.ToUpper().StartsWith("PAN"))
                 PAN = pan.ToUpper().Replace("PAN", "").Trim();
-            var receiptString =
-                resultString.Substring(resultString.LastIndexOf(';') + 1, resultString.Length - resultString.LastIndexOf(';') - 1);
+            var receiptString = resultString.Substring(resultString.LastIndexOf(';') + 1);
             ReceiptSlip = receiptString.Split(new[] { "\r", "\n" }, StringSplitOptions.None).ToList().SplitToPrint();
         }
     }
