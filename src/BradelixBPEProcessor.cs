@@ -22,7 +22,7 @@ namespace Brarovo.Front.Api.SoltaRel
 /// Processor for electronic vouchers: the pinpad charge runs when the payment item is added, so Pay
 /// only reports what OnPaymentAdded already stored in the payment context.
 /// </summary>
-internal sealed class BradelixBPEProcessor : IBasePaymentProcessor
+internal sealed class BradelixBPEProcessor : BasePaymentProcessor
 {
     /// <summary>
     /// Resolves the bonus-card payment type registered under this processor's key; when several

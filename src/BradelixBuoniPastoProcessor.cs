@@ -23,7 +23,7 @@ namespace Brarovo.Front.Api.SoltaRel
 /// Processor for paper meal vouchers: vouchers are gathered outside the payment flow, so collecting
 /// data and deleting the payment are refused here.
 /// </summary>
-internal sealed class BradelixBuoniPastoProcessor : IBasePaymentProcessor
+internal sealed class BradelixBuoniPastoProcessor : BasePaymentProcessor
 {
     public static IPaymentType PaymentType => PluginContext.Operations.GetPaymentTypes()
         .LastOrDefault(pType => pType.Kind == PaymentTypeKind.BonusCard && PluginContext.Operations.GetPaymentSystemKey(pType) == key);

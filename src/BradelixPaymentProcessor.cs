@@ -18,7 +18,7 @@ namespace Brarovo.Front.Api.SoltaRel
     /// Card processor: Pay and ReturnPayment each make one pinpad call and always print the slip it
     /// returns, even when the terminal declines.
     /// </summary>
-    internal sealed class BradelixPaymentProcessor : IBasePaymentProcessor
+    internal sealed class BradelixPaymentProcessor : BasePaymentProcessor
 {
     public static IPaymentType PaymentType => PluginContext.Operations.GetPaymentTypes()
         .LastOrDefault(pType => pType.Kind == PaymentTypeKind.BonusCard && PluginContext.Operations.GetPaymentSystemKey(pType) == key);

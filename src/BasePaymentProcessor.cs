@@ -12,7 +12,7 @@ namespace Brarovo.Front.Api.SoltaRel
 /// Shared base class for the processors; the default handlers do nothing, and silent or order-less
 /// returns and preliminary editing throw NotSupportedException.
 /// </summary>
-internal abstract class IBasePaymentProcessor : IPaymentProcessor
+internal abstract class BasePaymentProcessor : IPaymentProcessor
 {
     /// <summary>
     /// Subclasses must set these in their constructors; they stay null otherwise.
